@@ -1,0 +1,6 @@
+namespace ralmeVio.Data.Entities
+{
+    public partial class MemberSite
+    {
+    }
+}
