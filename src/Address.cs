@@ -7,7 +7,6 @@ using System.Linq;
 using System.ComponentModel;
 using ralmeVio.Data;
 using ralmeVio.Data.DataContext;
-using ralmeVio.Data.Helpers;
 using ralmeVio.Log;
 using ralmeVio.Log.DAO;
 using ralmeVio.DataCore;

@@ -5,7 +5,6 @@ using System.Data.SqlTypes;
 using System.ComponentModel;
 using ralmeVio.Data;
 using ralmeVio.Data.DataContext;
-using ralmeVio.Data.Helpers;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
 using ralmeVio.Log.DAO;

@@ -6,7 +6,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using ralmeVio.DataCore;
-using ralmeVio.DataCore.Query;
 using ralmeVio.Data.DataContext;
 using ralmeVio.Data;
 using ralmeVio.Log;

@@ -6,7 +6,6 @@ using System.Data.Linq.Mapping;
 using System.ComponentModel;
 using ralmeVio.DataCore;
 using ralmeVio.Data.DataContext;
-using ralmeVio.Data.Helpers;
 using ralmeVio.Log;
 using ralmeVio.Log.DAO;
 

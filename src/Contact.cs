@@ -8,8 +8,6 @@ using System.ComponentModel;
 using System.Data.Linq.Mapping;
 using ralmeVio.DataCore;
 using ralmeVio.Log.DAO;
-using ralmeVio.Data.Util.StoredProcedureHelper;
-using ralmeVio.Data.Util;
 using ralmeVio.Data.DataContext;
 using ralmeVio.Log;
 

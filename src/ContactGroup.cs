@@ -12,8 +12,6 @@ using ralmeVio.Data.DataContext;
 using ralmeVio.Log;
 using System.Xml.Linq;
 using System.Xml.Serialization;
-using ralmeVio.Log.Implementations;
-using ralmeVio.Log.Handling;
 using System.Security.Cryptography;
 using System.Net.Mail;
 namespace ralmeVio.Data.Entities

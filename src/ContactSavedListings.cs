@@ -5,7 +5,6 @@ namespace ralmeVio.Data.Entities
     using System.Data.Linq;
     using System.Data.Linq.Mapping;
 
-	using ralmeVio.Data.Extensions;
     using ralmeVio.DataCore;
 
 	using ralmeVio.Log;

@@ -10,7 +10,6 @@ namespace ralmeVio.Data.Entities
 	using System.Linq;
 	using System.Linq.Expressions;
 	using ralmeVio.Data.DataContext;
-	using ralmeVio.Data.Entities.Query;
 
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.ContactSentEmails")]
 	public class ContactSentEmail : INotifyPropertyChanging, INotifyPropertyChanged, IIdentifier<int>

@@ -8,8 +8,6 @@ using ralmeVio.DataCore;
 using ralmeVio.Log.DAO;
 using ralmeVio.Log;
 using ralmeVio.Data.DataContext;
-using ralmeVio.Data.Common;
-using ralmeVio.Data.Entities.Translations;
 
 namespace ralmeVio.Data.Entities
 {

@@ -1,8 +1,4 @@
-using ralmeVio.Core.External.NearbyApi;
-using ralmeVio.Core.External.YoutubeApi;
-using ralmeVio.Core.Utilities;
 using ralmeVio.DataCore;
-using ralmeVio.DataCore.EntityInterface;
 using ralmeVio.DataCore.RedisCache;
 using ralmeVio.Log.DAO;
 using Irony.Parsing;
@@ -23,7 +19,6 @@ using System.Security.Policy;
 using System.Threading;
 using System.Web;
 using static ralmeVio.DataCore.CustomDataSource;
-using static ralmeVio.DataCore.Search.ShowingSearch;
 using static System.Collections.Specialized.BitVector32;
 
 #pragma warning disable 1591

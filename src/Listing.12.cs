@@ -10,9 +10,7 @@ using System.Collections.Generic;
 using System.Data.Linq.SqlClient;
 using ralmeVio.Log.DAO;
 using ralmeVio.DataCore;
-using ralmeVio.Log.DataObject;
 using ralmeVio.Data.DataContext;
-using ralmeVio.Data.Logging;
 
 namespace ralmeVio.Data.Entities
 {

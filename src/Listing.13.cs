@@ -1,8 +1,5 @@
 using ralmeVio.Data.DataContext;
 using ralmeVio.DataCore;
-using ralmeVio.DataCore.Cryptography;
-using ralmeVio.DataCore.Domain;
-using ralmeVio.DataCore.Helper;
 using ralmeVio.Log.DAO;
 using System;
 using System.Collections.Generic;

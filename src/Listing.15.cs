@@ -5,7 +5,6 @@ using ralmeVio.DataCore;
 using System.Data.Linq.Mapping;
 using System.Data.Linq;
 using System.Linq.Expressions;
-using ralmeVio.Data.Util;
 using System.Security.Cryptography;
 using System.Data;
 using System.Data.SqlClient;

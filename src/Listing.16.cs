@@ -6,7 +6,6 @@ using System.Data.Linq.Mapping;
 using System.Globalization;
 using System.Linq;
 using System.Linq.Expressions;
-using ralmeVio.Data.Utils;
 using ralmeVio.DataCore;
 using ralmeVio.Log.DAO;
 

@@ -6,13 +6,10 @@ using System.Data.Linq;
 using System.Data.Linq.Mapping;
 using System.Linq;
 using System.Linq.Expressions;
-using ralmeVio.Configuration;
 using ralmeVio.Data.DataContext;
-using ralmeVio.Data.StorageFiles;
 using ralmeVio.DataCore;
 using ralmeVio.Log;
 using ralmeVio.Log.DAO;
-using ralmeVio.Security;
 
 namespace ralmeVio.Data.Entities
 {

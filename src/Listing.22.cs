@@ -2,12 +2,11 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using ralmeVio.Data.Models;
 using ralmeVio.DataCore;
 using ralmeVio.Log.DAO;
 using CustomDataSource = ralmeVio.DataCore.CustomDataSource;
-using ListInventoryStatsDesign = ralmeVio.Data.Core.Models.ListInventoryStatsDesign;
-using ListInventoryStatsModel = ralmeVio.Data.Core.Models.ListInventoryStatsModel;
+using ListInventoryStatsDesign = ralmeVio.Data.Entities.ListInventoryStatsDesign;
+using ListInventoryStatsModel = ralmeVio.Data.Entities.ListInventoryStatsModel;
 
 
 namespace ralmeVio.Data.Entities

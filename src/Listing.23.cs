@@ -8,24 +8,12 @@ using System.IO;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Web;
-using ralmeVio.Common.Constants;
-using ralmeVio.Core.ValueTypes;
-using ralmeVio.CurrentContext.CacheManager;
-using ralmeVio.CurrentContext.LogManager;
 using ralmeVio.Data.DataContext;
-using ralmeVio.Data.DataService;
-using ralmeVio.Data.DataView;
-using ralmeVio.Data.Utilities;
-using ralmeVio.Data.ViewModel;
 using ralmeVio.DataCore;
-using ralmeVio.DataCore.Extensions;
 using ralmeVio.Log.DAO;
-using ralmeVio.ObjectDataMap;
 using File = System.IO.File;
-using SortDirection = ralmeVio.Core.ValueTypes.SortDirection;
 using System.Runtime.CompilerServices;
 using Irony.Parsing;
-using ralmeVio.Data.Linq;
 
 namespace ralmeVio.Data.Entities
 {

@@ -1,7 +1,6 @@
 using ralmeVio.DataCore;
 using ralmeVio.Log;
 using ralmeVio.Log.DAO;
-using ralmeVio.Log.LogTypes;
 using Microsoft.SqlServer.Server;
 using System;
 using System.ComponentModel;

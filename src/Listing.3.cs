@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
-using ralmeVio.Data.DataContexts;
 using ralmeVio.Log.DAO;
 using ralmeVio.DataCore;
 using System.Xml.Linq;

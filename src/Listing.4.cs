@@ -5,11 +5,7 @@ using System.Data.Linq.Mapping;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Web;
-using ralmeVio.Business;
-using ralmeVio.Common;
 using ralmeVio.DataCore;
-using ralmeVio.Log.Data;
-using ralmeVio.Log.DataCore;
 
 namespace ralmeVio.Data.Entities
 {

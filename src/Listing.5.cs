@@ -9,7 +9,6 @@ using System.Xml.Linq;
 using ralmeVio.DataCore;
 using System.Linq.Expressions;
 using ralmeVio.Log.DAO;
-using ralmeVio.DataCore.Resources;
 using System.Configuration;
 
 namespace ralmeVio.Data.Entities

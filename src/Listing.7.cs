@@ -2,7 +2,6 @@ namespace ralmeVio.Data.Entities
 {
     using ralmeVio.Data;
     using ralmeVio.DataCore;
-    using ralmeVio.DataCore.Utility;
     using ralmeVio.Log.DAO;
     using System.Collections.Generic;
     using System.ComponentModel;

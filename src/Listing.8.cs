@@ -1,6 +1,3 @@
-using ralmeVio.Data.BLL;
-using ralmeVio.Data.DAL;
-using ralmeVio.Data.DTO.Search;
 using ralmeVio.DataCore;
 using ralmeVio.Log.DAO;
 using Irony.Parsing;

@@ -8,7 +8,6 @@ using System.Linq.Expressions;
 using System.Web;
 
 using ralmeVio.DataCore;
-using ralmeVio.DataCore.Entity;
 using ralmeVio.Log.DAO;
 
 namespace ralmeVio.Data.Entities

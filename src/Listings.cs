@@ -6,8 +6,6 @@ using System.Globalization;
 using System.Linq;
 using ralmeVio.Data.DataContext;
 using ralmeVio.DataCore;
-using ralmeVio.Data.Entities.Views;
-using ralmeVio.DataCore.Extensions;
 using ralmeVio.Log.DAO;
 using System.Xml.Linq;
 

@@ -1,4 +1,3 @@
-using ralmeVio.Data.Models;
 using ralmeVio.DataCore;
 using ralmeVio.Log.DAO;
 using System;

@@ -1,6 +1,4 @@
-using ralmeVio.Data.Tools;
 using ralmeVio.DataCore;
-using ralmeVio.EH;
 using ralmeVio.Log.DAO;
 using System.Collections.Generic;
 using System.Data;

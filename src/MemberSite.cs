@@ -1,6 +1,5 @@
 using ralmeVio.DataCore;
 using Irony;
-using Irony.Compiler;
 using Irony.Parsing;
 
 using System;

@@ -6,7 +6,6 @@ using System.Data.Linq.Mapping;
 using System.Linq;
 using System.Linq.Expressions;
 using ralmeVio.DataCore;
-using ralmeVio.DataCore.Query;
 using ralmeVio.Data.DataContext;
 using ralmeVio.Data;
 
