@@ -9,7 +9,6 @@ using ralmeVio.DataCore;
 
 namespace ralmeVio.Data.Entities
 {
-    [global::System.Data.Linq.Mapping.TableAttribute(Name = "dbo.Listings")]
     public partial class Listing : ActionLogBase, INotifyPropertyChanging, INotifyPropertyChanged, IIdentifier<Int32>
     {
         /// <summary>

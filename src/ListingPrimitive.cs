@@ -12,64 +12,6 @@ namespace ralmeVio.Data.Entities
 {
 	public partial class Listing : ActionLogBase, INotifyPropertyChanging, INotifyPropertyChanged, IIdentifier<int>
 	{
-		private int? rentPerSqFt;
-
-		private string saleOrRent;
-
-		private int? businessId;
-
-		private ListingSource listingSource;
-
-		private int? mlsId;
-
-		private bool? isForeclose;
-
-		private bool? isShortsale;
-
-		private DateTime? priceChangedDate;
-
-		private DateTime? foreclosureChangedDateTime;
-
-		private int howManyPictures;
-
-		private int howManyVirtualTours;
-
-		private int howManyVideos;
-
-		private int howManyFloorPlans;
-
-		private bool? showOnline;
-
-		private int? listingMemberId;
-
-		private int? coListingMemberId;
-
-		private int? secondCoListingMemberId;
-
-		private int? sellingMemberId;
-
-		private int? coSellingMemberId;
-
-		private int? rentingMemberId;
-
-		private int? coRentingMemberId;
-
-		private int? duplicateOfficeId;
-
-		private string webId;
-
-		private int? forSaleCount;
-
-		private int? forRentCount;
-
-		private int? soldCount;
-
-		private bool? hideFromZillow;
-
-		private string brsRltrContact;
-
-		private int? listingComputedId;
-
 		/// <summary>
 		/// With UpdateCheck.Never this column is left out of the WHERE clause of updates. A
 		/// concurrent change to it alone is therefore not reported as a conflict, and the last

@@ -12,17 +12,8 @@ using ralmeVio.Log.DAO;
 
 namespace ralmeVio.Data.Entities
 {
-    [Table(Name = "dbo.Listings")]
     public partial class Listing : ActionLogBase, INotifyPropertyChanging, INotifyPropertyChanged, IIdentifier<int>
     {
-        private int? siteId;
-        public int? SiteId { get => siteId; set => siteId = value; }
-
-        public ListingSource ListingSource { get; set; }
-        public Property Property { get; set; }
-
-        public ListingComputed ListingComputed { get; set; }
-
         /// <summary>
         /// Builds one page of admin result rows together with the full match count. currentPage and
         /// pageSize go straight to PaginateQuery.

@@ -46,6 +46,32 @@ namespace ralmeVio.Data.Entities
 
         #region Extensibility Method Definitions
         partial void OnCreated();
+        partial void OnIdChanging(int value);
+        partial void OnIdChanged();
+        partial void OnPrivacyTypeChanging(string value);
+        partial void OnPrivacyTypeChanged();
+        partial void OnPreferenceOrderChanging(System.Nullable<int> value);
+        partial void OnPreferenceOrderChanged();
+        partial void OnPrefixChanging(string value);
+        partial void OnPrefixChanged();
+        partial void OnCountryCodeChanging(string value);
+        partial void OnCountryCodeChanged();
+        partial void OnAreaCodeChanging(string value);
+        partial void OnAreaCodeChanged();
+        partial void OnLocalNumberChanging(string value);
+        partial void OnLocalNumberChanged();
+        partial void OnExtensionChanging(string value);
+        partial void OnExtensionChanged();
+        partial void OnSuffixChanging(string value);
+        partial void OnSuffixChanged();
+        partial void OnPhoneTypeChanging(PhoneType value);
+        partial void OnPhoneTypeChanged();
+        partial void OnCategoryChanging(string value);
+        partial void OnCategoryChanged();
+        partial void OnDescriptionChanging(string value);
+        partial void OnDescriptionChanged();
+        partial void OnShowOnlineChanging(System.Nullable<bool> value);
+        partial void OnShowOnlineChanged();
         /// <summary>
         /// Runs before the field is written, so this.Id still returns the old value and the log
         /// entry pairs the old value with the new one. Every audited column follows this

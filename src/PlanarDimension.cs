@@ -34,6 +34,16 @@ namespace ralmeVio.Data.Entities
         #region Extensibility Method Definitions
 
         partial void OnCreated();
+        partial void OnIdChanging(int value);
+        partial void OnIdChanged();
+        partial void OnAreaChanging(System.Nullable<decimal> value);
+        partial void OnAreaChanged();
+        partial void OnIrregularDimensionsChanging(string value);
+        partial void OnIrregularDimensionsChanged();
+        partial void OnLengthChanging(System.Nullable<decimal> value);
+        partial void OnLengthChanged();
+        partial void OnWidthChanging(System.Nullable<decimal> value);
+        partial void OnWidthChanged();
         /// <summary>
         /// Reads the old Id before the setter writes the field. OnIdChanged then commits the entry
         /// under the same name, "Id".
