@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Text;
 using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
 
@@ -16,14 +17,14 @@ namespace SqlServerStandIn
         const string DateFormat = "yyyy-MM-dd HH:mm:ss.fff";
         static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
         static readonly Regex Token = new Regex(@"\s+|(N?'(?:[^']|'')*'|\[[^\]]*\]|@@?\w+|\d+(?:\.\d+)?(?:[eE][-+]?\d+)?|\w+|<>|!=|<=|>=|\|\||.)", RegexOptions.Compiled);
-        static readonly string[] TextFunctions = { "SUBSTRING", "LTRIM", "RTRIM", "UPPER", "LOWER", "REPLACE", "LEFT", "RIGHT", "STUFF", "REVERSE", "NCHAR", "CHAR" };
+        static readonly string[] TextFunctions = { "SUBSTRING", "LTRIM", "RTRIM", "UPPER", "LOWER", "REPLACE" };
 
         internal static List<string> Translate(string sql, StandInParameters parameters, StandInConnection connection)
         {
             var tokens = Token.Matches(sql).Cast<Match>().Where(m => m.Groups[1].Success)
                 .Select(m => m.Value.StartsWith("N'") ? m.Value.Substring(1) : m.Value).ToList();
             for (int i = tokens.Count - 2; i >= 0; i--)
-                if (Is(tokens[i], "[dbo]") && tokens[i + 1] == ".") tokens.RemoveRange(i, 2);
+                if (In(tokens[i], "[dbo]", "dbo") && tokens[i + 1] == ".") tokens.RemoveRange(i, 2);
             var result = new List<string>();
             foreach (var s in Statements(tokens))
             {
@@ -99,12 +100,14 @@ namespace SqlServerStandIn
         }
 
         // Declared types that keep SQLite's own storage (INTEGER, FLOAT, TEXT, BLOB), so values come back raw.
+        // LINQ to SQL names every column in an INSERT but those the database fills itself (IsDbGenerated),
+        // so the default only reaches those: the database's code computing them is not here, they read 0.
         static string SqliteType(string type)
         {
             switch (type)
             {
-                case "int": case "bigint": case "smallint": case "tinyint": case "bit": return "INTEGER";
-                case "decimal": case "numeric": case "money": case "smallmoney": case "float": case "real": return "FLOAT";
+                case "int": case "bigint": case "smallint": case "tinyint": case "bit": return "INTEGER DEFAULT 0";
+                case "decimal": case "numeric": case "money": case "smallmoney": case "float": case "real": return "FLOAT DEFAULT 0";
                 case "binary": case "varbinary": case "image": return "BLOB";
                 default: return "TEXT COLLATE NOCASE";
             }
@@ -180,8 +183,7 @@ namespace SqlServerStandIn
                 }
                 else if (u == "CAST")
                 {
-                    int e = Close(t, i + 1), depth = 0, k = i + 2;
-                    for (; k < e && !(depth == 0 && Is(t[k], "AS")); k++) depth += t[k] == "(" ? 1 : t[k] == ")" ? -1 : 0;
+                    int e = Close(t, i + 1), k = CastAs(t, i + 1, e);
                     var value = t.GetRange(i + 2, k - i - 2);
                     string type = string.Concat(t.GetRange(k + 1, e - k - 1));
                     t.RemoveRange(i, e - i + 1);
@@ -205,8 +207,17 @@ namespace SqlServerStandIn
             else if (right && k + 1 < t.Count && t[k + 1] == "(") { open = k + 1; close = Close(t, k + 1); }
             else return false;
             string function = open > 0 ? t[open - 1].ToUpperInvariant() : "";
-            if (function == "CONVERT" || function == "CAST") return Regex.IsMatch(string.Concat(t.GetRange(open, close - open)), @"(?i)char|text|\(\s*'|,\s*'|AS\s+N?VARCHAR");
+            if (function == "CONVERT" || function == "CAST") return Regex.IsMatch(t[function == "CAST" ? CastAs(t, open, close) + 1 : open + 1], "(?i)char|text");
             return TextFunctions.Contains(function) || t.GetRange(open, close - open).Contains("||");
+        }
+
+        // The AS of CAST(value AS type), outside the value's own parentheses.
+        static int CastAs(List<string> t, int open, int close)
+        {
+            for (int k = open + 1, depth = 0; k < close; k++)
+                if (depth == 0 && Is(t[k], "AS")) return k;
+                else depth += t[k] == "(" ? 1 : t[k] == ")" ? -1 : 0;
+            return close;
         }
 
         static List<List<string>> Split(List<string> t, int open, int close)
@@ -240,7 +251,12 @@ namespace SqlServerStandIn
 
         static bool Is(string token, string word) => string.Equals(token, word, StringComparison.OrdinalIgnoreCase);
         static bool In(string token, params string[] words) => words.Any(w => Is(token, w));
-        static string Join(List<string> t) => string.Join(" ", t).Replace(" . ", ".");
+        static string Join(List<string> t)
+        {
+            var sql = new StringBuilder();
+            for (int i = 0; i < t.Count; i++) sql.Append(i == 0 || t[i] == "." || t[i - 1] == "." ? "" : " ").Append(t[i]);
+            return sql.ToString();
+        }
 
         // Values as SQLite keeps them: dates as sortable text, GUIDs as text, booleans and enums as integers.
         internal static object ToSqlite(object v)
