@@ -355,7 +355,7 @@ namespace ralmeVio.Data.Entities
             // Returns the first school of category SchoolDistrict in the listing's community, or
             // null if the listing does not exist or its community has none. Take(1) keeps
             // SingleOrDefault from throwing when a community has several district schools.
-            return Property.GetEntities()
+            return Factory.GetEntities<Property>(null)
                          .Where(p => p.Id == propertyId)
                          .SelectMany(p => p.Community.CommunitySchools,
                          (p, cs) => new { p, cs }

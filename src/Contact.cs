@@ -1516,6 +1516,37 @@ namespace ralmeVio.Data.Entities
             return ds;
         }
 
+        /// <summary>
+        /// One page of the search, from fromRow, with the total count before paging.
+        /// </summary>
+        private static CustomDataSource Search(Factory f, IQueryable<Contact> dataSource, int fromRow, int pageSize)
+        {
+            int rowsHit = dataSource.Count();
+
+            var result2 = dataSource.Join(f.FactoryContext.Persons,
+                                                    c => c.PersonId,
+                                                    p => p.Id,
+                                                    (c, p) => new { ManagingAgent = f.FactoryContext.ContactManagingAgent(c.Id), Contact = c, Id = c.Id, ContactFullName = p.FirstName + " " + p.LastName, ContactPhoneNumberPhoneLocalNumber = f.FactoryContext.ContactPhone(c.Id), ContactEmailEmailEmailAddres = f.FactoryContext.ContactEmail(c.Id), MemberId = f.FactoryContext.ContactMemberId(c.Id), HasNewActivities = f.FactoryContext.ContactHasNewActivities(c.Id), MemberSiteId = c.MemberSiteId, LastActivityDate = f.FactoryContext.ContactLastActivityDate(c.Id), LastActivityName = Enum.GetName(typeof(ContactActivityType), f.FactoryContext.ContactLastActivityType(c.Id)), ActivityCount = f.FactoryContext.ContactActivitiesCount(c.Id), Active = c.Active.HasValue ? c.Active.Value : true })
+                                                    .Skip(fromRow)
+                                                    .Take(pageSize).ToList();
+
+            return new CustomDataSource(result2, rowsHit);
+        }
+
+        /// <summary>
+        /// Every contact of the search with the name, e-mail and phone an import is matched on.
+        /// </summary>
+        private static CustomDataSource SearchForImport(Factory f, IQueryable<Contact> dataSource)
+        {
+            var results = dataSource.Join(f.FactoryContext.Persons,
+                                                    c => c.PersonId,
+                                                    p => p.Id,
+                                                    (c, p) => new { Id = c.Id, FirstName = p.FirstName, LastName = p.LastName, ContactPhoneNumberPhoneLocalNumber = f.FactoryContext.ContactPhone(c.Id), ContactEmailEmailEmailAddres = f.FactoryContext.ContactEmail(c.Id) })
+                                                    .ToList();
+
+            return new CustomDataSource(results, results.Count);
+        }
+
         private static CustomDataSource SearchForExport(Factory f, IQueryable<Contact> dataSource)
         {
 

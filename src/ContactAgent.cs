@@ -37,6 +37,7 @@ namespace ralmeVio.Data.Entities
 
         public string Bio { get; set; }
         public string MediaUrl { get; set; }
+        public bool IsActive { get; set; }
         public string Source { get; set; }
         public string Title { get; set; }
         public int TitleWeight { get; set; }

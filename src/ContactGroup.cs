@@ -430,6 +430,14 @@ namespace ralmeVio.Data.Entities
 		{
             return ListForContact(siteId, contactId, null);
 		}
+        /// <summary>
+        /// The groups of the site, or of the member site when one is given, that hold the contact.
+        /// </summary>
+        public static IList ListForContact(int siteId, int contactId, MemberSite memberSite)
+        {
+            return IQueryableList(siteId, memberSite).Where(cg => cg.ContactGroupContacts.Any(cgc => cgc.ContactID == contactId)).ToList();
+        }
+
         public static List<ContactGroup> ListForContact(int contactId)
         {
             Factory factory = new Factory();

@@ -244,8 +244,8 @@ namespace ralmeVio.Data.Entities
             ContactGroupContact cgc = Get(id);
             if (cgc != null)
             {
-                DataContext.calviNoDataContext.Remove<ContactGroupContact>(cgc);
-                DataContext.calviNoDataContext.SubmitChanges();
+                Factory<DataContext.calviNoDataContext>.Remove<ContactGroupContact>(cgc);
+                Factory<DataContext.calviNoDataContext>.SubmitChanges();
                 return;
             }
         }
@@ -258,8 +258,8 @@ namespace ralmeVio.Data.Entities
             ContactGroupContact cgc = Get(contactId, groupId);
             if (cgc != null)
             {
-                DataContext.calviNoDataContext.Remove<ContactGroupContact>(cgc);
-                DataContext.calviNoDataContext.SubmitChanges();
+                Factory<DataContext.calviNoDataContext>.Remove<ContactGroupContact>(cgc);
+                Factory<DataContext.calviNoDataContext>.SubmitChanges();
                 return;
             }
         }
@@ -277,7 +277,7 @@ namespace ralmeVio.Data.Entities
 
                 factory.FactoryContext.ContactGroupContacts.InsertOnSubmit(this);
             }
-            DataContext.calviNoDataContext.SubmitChanges();
+            Factory<DataContext.calviNoDataContext>.SubmitChanges();
         }
 
     }

@@ -243,7 +243,7 @@ namespace ralmeVio.Data.Entities
             {
                 factory.FactoryContext.EditListingRules.InsertOnSubmit(editListingRule);
             }
-            calviNoDataContext.SubmitChanges();
+            Factory<calviNoDataContext>.SubmitChanges();
             // Rewriting the storage file invalidates the cached rule lists, so the next read picks
             // up the saved rule.
             EditListingRule.RefreshStorageFile();
@@ -255,8 +255,8 @@ namespace ralmeVio.Data.Entities
             if (editListingRule != null)
             {
                 RefreshStorageFile();
-                calviNoDataContext.Remove<EditListingRule>(editListingRule);
-                calviNoDataContext.SubmitChanges();
+                Factory<calviNoDataContext>.Remove<EditListingRule>(editListingRule);
+                Factory<calviNoDataContext>.SubmitChanges();
             }
         }
 

@@ -161,7 +161,7 @@ namespace ralmeVio.Data.Entities
         /// </summary>
         public static List<Feed> List()
         {
-            Data.Factory factory = new Data.Factory();
+            Factory factory = new Factory();
             // Loads every feed row, including the full NVarChar(MAX) content, into memory.
             var list = from t in factory.FactoryContext.Feeds
                        select t;
@@ -176,7 +176,7 @@ namespace ralmeVio.Data.Entities
         /// <returns>返回Feed对象</returns>
         public static Feed GetFeedBySiteIdFeedType(int siteId, FeedType feedType)
         {
-            Data.Factory factory = new Data.Factory();
+            Factory factory = new Factory();
             // Returns null when no row matches. There is no ordering, so duplicate rows give an
             // unpredictable match.
             return (from t in factory.FactoryContext.Feeds
@@ -196,7 +196,7 @@ namespace ralmeVio.Data.Entities
             // Null or empty content means the call silently writes nothing.
             if (this != null && !String.IsNullOrEmpty(this.FeedContent))
             {
-                Data.Factory factory = new Data.Factory();
+                Factory factory = new Factory();
                 // An Id of 0 means no database key has been assigned yet. A non-zero Id is not
                 // attached here, so the update relies on factory.FactoryContext already tracking
                 // this entity.

@@ -35,7 +35,7 @@ namespace ralmeVio.Data.Entities
 
             IList dataSource = null; // Initialize to null
             // DoTownSummary runs only on a cache miss for this key.
-            dataSource = cu.GetFromCache<IList>(cacheKey, () => DoTownSummary(towncriteria, searchCriteria, defaultExpression, siteId, parentSiteId));
+            dataSource = cu.GetFromCache<IList>(cacheKey, () => new TownCountsScope { towncriteria = towncriteria, searchCriteria = searchCriteria, defaultExpression = defaultExpression, siteId = siteId, parentSiteId = parentSiteId }.GetTownCounts());
 
             return dataSource;
         }
@@ -45,7 +45,7 @@ namespace ralmeVio.Data.Entities
         {
             string cacheKey = $@"SearchCriteria-GroupByMedia-{searchCriteria.CacheKey()}_DefaultExpression-{defaultExpression}";
             CacheUtil cu = new CacheUtil(StorageFile);
-            var summary = cu.GetFromCache<ArrayList>(cacheKey, () => DoGetMediaSummary(searchCriteria, defaultExpression, linkUrl, siteId, parentSiteId));
+            var summary = cu.GetFromCache<ArrayList>(cacheKey, () => SearchGridCounts(searchCriteria, defaultExpression, siteId, parentSiteId, linkUrl));
 
             return summary;
         }

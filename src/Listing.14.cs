@@ -89,7 +89,7 @@ namespace ralmeVio.Data.Entities
                 ListingPricingHasPriceRange = l.ListingPriceHasPriceRange,
                 ListingPricingPriceHigh = l.ListingPricingListPriceHigh,
 				ListingPricingPriceLow = l.ListingPricingListPriceLow,
-				ListingPricingListPrice = ((l.Status == 2) ? (l.ListingPricingClosePrice ?? l.ListingPricingListPrice ?? l.ListingPricingListPricePerUnit) : (l.ListingPricingListPrice ?? l.ListingPricingListPricePerUnit)),
+				ListingPricingListPrice = ((l.Status == ListingStatus.Sold) ? (l.ListingPricingClosePrice ?? l.ListingPricingListPrice ?? l.ListingPricingListPricePerUnit) : (l.ListingPricingListPrice ?? l.ListingPricingListPricePerUnit)),
 				ListingListingName = (l.EnhancedListings.FirstOrDefault(el => el.SiteId == siteId).WebId ?? l.ListingName),
 				DefaultListingMedia = factory.FactoryContext.DefaultListingMediaUrl(l.Id),
 				ContactablePersons = (customAgentPOC != 0 ? string.Format("|{0}|", customAgentPOC) : factory.FactoryContext.ParticipantIdsConcat(l.Id, siteId)),

@@ -199,7 +199,7 @@ namespace ralmeVio.Data.Entities
                                                                        int? parentSiteId = null)
         {
             // Passes every argument through unchanged, adding 0 before parentSiteId.
-            return ListDetails(searchCriteria,
+            return ListSearchResults(searchCriteria,
                                 defaultExpression,
                                 orderBy,
                                 currentPage,

@@ -65,6 +65,45 @@ namespace ralmeVio.Data.Entities
                 );
         }
 
+        // Batch-fetch the open houses of a set of listing IDs in one query, like
+        // BatchFetchTempOffMarket: open house events that end today or later, keyed by ListingId.
+        private static Dictionary<int, List<OpenHousesForListingResults>> BatchFetchOpenHouses(Factory f, List<int> listingIds)
+        {
+            if (listingIds == null || listingIds.Count == 0)
+            {
+                return new Dictionary<int, List<OpenHousesForListingResults>>();
+            }
+
+            if (listingIds.Count > 500)
+            {
+                throw new InvalidOperationException(
+                    "BatchFetchOpenHouses: listingIds exceeds safe IN-clause limit (500).");
+            }
+
+            var todayDate = DateTime.Today;
+            var result = f.FactoryContext.ListingEvents
+                .Join(f.FactoryContext.Events, le => le.EventId, e => e.Id, (le, e) => new { le, e })
+                .Where(x => listingIds.Contains(x.le.ListingId)
+                         && x.e.Type != EventType.TemporaryOffMarket
+                         && (x.e.EndDate == null ? x.e.StartDate : x.e.EndDate) >= todayDate)
+                .OrderBy(x => x.e.StartDate)
+                .Select(x => new { x.le.ListingId, x.e.StartDate, x.e.EndDate, x.e.Description })
+                .ToList();
+
+            return result
+                .GroupBy(r => r.ListingId)
+                .ToDictionary(
+                    g => g.Key,
+                    g => g.Select(r => new OpenHousesForListingResults
+                    {
+                        StartDate = r.StartDate,
+                        EndDate = r.EndDate,
+                        Time = string.Format("{0:t} - {1:t}", r.StartDate, r.EndDate),
+                        Description = r.Description
+                    }).ToList()
+                );
+        }
+
         private static Dictionary<int, List<int?>> BatchFetchContactSavedNotes(Factory f, List<int> listingIds)
         {
             if (listingIds == null || listingIds.Count == 0)

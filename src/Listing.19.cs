@@ -221,7 +221,7 @@ namespace ralmeVio.Data.Entities
 			listing.AddActionLog("Listing Deleted", listing.Id, null, ActionType.SYSTEM);
 			listing.CommitActionLog("Listing Deleted");
 			listing.SaveLog();
-			SubmitChanges();
+			Factory.SubmitChanges();
 			// Runs only after SubmitChanges has returned.
 			RefreshStorageFile();
 		}
@@ -247,7 +247,7 @@ namespace ralmeVio.Data.Entities
     /// </summary>
     public static Listing GetByListingName(string listingName, int mlsId)
         {
-			return GetEntities<Listing>(new List<Criteria>
+			return Factory.GetEntities<Listing>(new List<Criteria>
 			                            	{
 			                            		new Criteria
 			                            			{
@@ -267,7 +267,7 @@ namespace ralmeVio.Data.Entities
 
 		public static Listing GetByListingId(int listingId)
 		{
-			return GetEntityOrNew<Listing, int>(listingId);
+			return Factory.GetEntityOrNew<Listing, int>(listingId);
 		}
 
 		/// <summary>
@@ -285,12 +285,12 @@ namespace ralmeVio.Data.Entities
 
 		public static Listing GetByListingIdNoPersistence(int listingId)
 		{
-			return GetEntityOrNewNotForPersistence<Listing, int>(listingId);
+			return Factory.GetEntityOrNewNotForPersistence<Listing, int>(listingId);
 		}
 
 		public static Listing GetByListingIdNotForPersistence(int listingId)
 		{
-			return GetEntityOrNewNotForPersistence<Listing, int>(listingId);
+			return Factory.GetEntityOrNewNotForPersistence<Listing, int>(listingId);
 		}
 
 		/// <summary>

@@ -11,7 +11,6 @@ namespace ralmeVio.Data.Entities {
 	using System.ComponentModel;
 	using System.Collections;
 	using System.Web.UI;
-	using Aux = ralmeVio.Aux;
 	using ralmeVio.DataCore;
 	using ralmeVio.Log.DAO;
 	using System.Xml.Linq;
@@ -22,6 +21,16 @@ namespace ralmeVio.Data.Entities {
 		
 		private sealed partial class XpressdocsFeedScope
 		{
+			public SiteUrl siteUrl;
+
+			public int siteId;
+
+			public string soldDetailsAlias;
+
+			public TransformMethod transformMethod;
+
+			public string filesUrlBase;
+
 			/// <summary>
 			/// Optional parts are passed as null, which LINQ to XML skips, so an empty value drops
 			/// the whole element. Agent fields are always added and come out empty when Participant
@@ -49,7 +58,7 @@ namespace ralmeVio.Data.Entities {
 					{
 						new XElement("Status", l.Status),
 						new XElement("Price", string.Format("{0:0.##}", l.ListingPricingListPrice)),
-						new XElement("ListingUrl", (l.ListingStatus == ListingStatus.ForSale) ? (siteUrl(siteId) + "/property/" + l.ListingName) : ((l.ListingStatus == ListingStatus.Sold) ? (siteUrl(siteId) + "/" + soldDetailsAlias + "/" + l.ListingName) : (siteUrl(siteId) + "/property/" + l.ListingName))),
+						new XElement("ListingUrl", (l.ListingStatus == ListingStatus.Active) ? (siteUrl(siteId) + "/property/" + l.ListingName) : ((l.ListingStatus == ListingStatus.Sold) ? (siteUrl(siteId) + "/" + soldDetailsAlias + "/" + l.ListingName) : (siteUrl(siteId) + "/property/" + l.ListingName))),
 						new XElement("MlsId", l.MlsId),
 						new XElement("MlsName", l.MlsName),
 						new XElement("ShortSale", l.ShortSale ? "Yes" : "No"),
@@ -71,7 +80,7 @@ namespace ralmeVio.Data.Entities {
 						new XElement("YearBuilt", l.YearBuilt)
 					}),
 					new XElement("Pictures", from m in l.Medias
-					where m.MediaType == MediaType.Image && m.ShowOnline
+					where m.MediaType == MediaType.Picture && m.ShowOnline
 					select new XElement("Picture", new XElement("PictureUrl", string.Format("{0}Media/Image/{1}", filesUrlBase, m.MediaId)))),
 					new XElement("Agent", new object[]
 					{

@@ -17,7 +17,7 @@ namespace ralmeVio.Data.Entities
         /// Returns three rows, one per media type (images, virtual tours, videos), each with how
         /// many listings matching the search have that media. Every row carries the same link URL.
         /// </summary>
-        public ArrayList SearchGridCounts(List<ralmeVio.DataCore.Criteria> searchCriteria, string defaultExpression, int siteId, int? parentSiteId, string linkUrl)
+        public static ArrayList SearchGridCounts(List<ralmeVio.DataCore.Criteria> searchCriteria, string defaultExpression, int siteId, int? parentSiteId, string linkUrl)
         {
             // Fetches only the listing media counts for the search.
             var listings = IQueryableListing(searchCriteria, defaultExpression, null, siteId, true, parentSiteId);
@@ -38,9 +38,9 @@ namespace ralmeVio.Data.Entities
 
             return new ArrayList
             {
-                new {MediaType = MediaType.Image, TotalCount = listingCountsResult?.listingsWithMoreThan1Picture, LinkUrl = linkUrl},
+                new {MediaType = MediaType.Picture, TotalCount = listingCountsResult?.listingsWithMoreThan1Picture, LinkUrl = linkUrl},
                 new {MediaType = MediaType.VirtualTour, TotalCount = listingCountsResult?.listingsWithVirtualTours, LinkUrl = linkUrl},
-                new {MediaType = MediaType.Video, TotalCount = listingCountsResult?.listingWithVideos, LinkUrl = linkUrl},
+                new {MediaType = MediaType.ListingVideo, TotalCount = listingCountsResult?.listingWithVideos, LinkUrl = linkUrl},
 
             };            
         }
@@ -49,7 +49,7 @@ namespace ralmeVio.Data.Entities
         /// Returns listing stats per city, with stats per design style for each city
         /// </summary>
         /// <returns></returns>
-        public ralmeVio.DataCore.CustomDataSource GetCityListingsInventoryStats(
+        public static ralmeVio.DataCore.CustomDataSource GetCityListingsInventoryStats(
             List<ralmeVio.DataCore.Criteria> searchCriteria,
             string defaultExpression,
             List<ralmeVio.DataCore.OrderByStruct> orderBy,

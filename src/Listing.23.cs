@@ -24,7 +24,7 @@ namespace ralmeVio.Data.Entities
         /// and list date. The returned source carries the rows and the count taken before
         /// projection.
         /// </summary>
-        public CustomDataSource GetListingView(List<Criteria> searchCriteria, string defaultExpression, List<OrderByStruct> orderBy, int siteId, String firstWebsiteListingsExpression, int rssLookbackPeriod, string cacheKey, string websiteListings)
+        public static CustomDataSource GetListingView(List<Criteria> searchCriteria, string defaultExpression, List<OrderByStruct> orderBy, int siteId, String firstWebsiteListingsExpression, int rssLookbackPeriod, string cacheKey, string websiteListings)
         {
             // The look-back period is in days and is counted back from the local clock. For
             // example, a period of 7 keeps listings touched within the last seven days.
@@ -58,7 +58,7 @@ namespace ralmeVio.Data.Entities
                     ListingId = l.Id,
                     LastUpdate = l.LastModified >= l.ListingDatesListDateTime ? l.LastModified : l.ListingDatesListDateTime,
                     Description = f.FactoryContext.DefaultDescription(l.Id, CultureInfo.CurrentCulture.Name, siteId),
-                    ListingPricingListPrice = l.Status == Statuses.Closed ? l.ListingPricingClosePrice ?? l.ListingPricingListPrice ?? l.ListingPricingListPricePerUnit : l.ListingPricingListPrice ?? l.ListingPricingListPricePerUnit,
+                    ListingPricingListPrice = l.Status == ListingStatus.Closed ? l.ListingPricingClosePrice ?? l.ListingPricingListPrice ?? l.ListingPricingListPricePerUnit : l.ListingPricingListPrice ?? l.ListingPricingListPricePerUnit,
                     ListingPricingHasPriceRange = l.ListingPriceHasPriceRange,
                     ListingPricingPriceHigh = l.ListingPricingListPriceHigh,
                     ListingPricingPriceLow = l.ListingPricingListPriceLow,

@@ -3,6 +3,7 @@ using ralmeVio.Log;
 using ralmeVio.Log.DAO;
 using Microsoft.SqlServer.Server;
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data.Linq;
 using System.Linq;
@@ -13,11 +14,12 @@ namespace ralmeVio.Data.Entities
 	public partial class Listing : ActionLogBase, INotifyPropertyChanging, INotifyPropertyChanged, IIdentifier<int>
 	{
 		/// <summary>
-		/// Returns the customDataSource field unchanged when town is null or empty. Otherwise it is
-		/// replaced with per-city rows or, for "ALL_LISTINGS", with rows of overall totals.
+		/// Returns null when town is null or empty. Otherwise per-city rows or, for "ALL_LISTINGS",
+		/// rows of overall totals.
 		/// </summary>
-		public CustomDataSource LatestSnapShotCountByCity()
+		public static CustomDataSource LatestSnapShotCountByCity(List<Criteria> defaultCriteria, string searchExpression, string town, int daysToLookBehind, int siteId)
 		{
+			CustomDataSource customDataSource = null;
            // Check that town is not null/empty
 			if (!string.IsNullOrEmpty(town))
 			{
@@ -35,8 +37,8 @@ namespace ralmeVio.Data.Entities
 					// fall into one group with a null key.
 					var cityGroups = IQueryableListing(
 						factoryContext,
-						defaultCriteria: defaultCriteria,
-						search: searchExpression,
+						searchCriteria: defaultCriteria,
+						defaultExpression: searchExpression, orderBy: null,
 					    siteId: siteId
 					).GroupBy(l => l.Property.Address.City)
 					.AddOrder(new OrderByStruct("Key", OrderDirection.Ascending));
@@ -58,8 +60,8 @@ namespace ralmeVio.Data.Entities
 				{
 					var query1 = IQueryableListing(
 						factoryContext,
-						defaultCriteria: defaultCriteria,
-						search: searchExpression,
+						searchCriteria: defaultCriteria,
+						defaultExpression: searchExpression, orderBy: null,
                           siteId: siteId
 					);
 

@@ -423,11 +423,11 @@ namespace ralmeVio.Data.Entities
             {
                 if (l.Property.PropertyType != null)
                 {
-                    // The result depends on both status and property type. Available gives "for
+                    // The result depends on both status and property type. Active gives "for
                     // rent" only for ForRent, otherwise "for sale". Sold and Closed give "rented"
                     // only for ForRent, otherwise "sold". Withdrawn, Expired and Pending ignore
                     // the type.
-                    if (l.Status == Data.Entities.ListingStatus.Available)
+                    if (l.Status == ListingStatus.Active)
                     {
                         if (l.Property.PropertyType.Name == "ForSale")
                         {
@@ -442,7 +442,7 @@ namespace ralmeVio.Data.Entities
                             status = "for sale";
                         }
                     }
-                    else if (l.Status == Data.Entities.ListingStatus.Sold || l.Status == Data.Entities.ListingStatus.Closed)
+                    else if (l.Status == ListingStatus.Sold || l.Status == ListingStatus.Closed)
                     {
                         if (l.Property.PropertyType.Name == "ForSale")
                         {
@@ -457,15 +457,15 @@ namespace ralmeVio.Data.Entities
                             status = "sold";
                         }
                     }
-                    else if (l.Status == Data.Entities.ListingStatus.Withdrawn)
+                    else if (l.Status == ListingStatus.Withdrawn)
                     {
                         status = "withdrawn";
                     }
-                    else if (l.Status == Data.Entities.ListingStatus.Expired)
+                    else if (l.Status == ListingStatus.Expired)
                     {
                         status = "off market";
                     }
-                    else if (l.Status == Data.Entities.ListingStatus.Pending)
+                    else if (l.Status == ListingStatus.Pending)
                     {
                         status = "pending";
                     }

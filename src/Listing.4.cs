@@ -20,7 +20,7 @@ namespace ralmeVio.Data.Entities
         /// <param name="searchCriteria">Search criteria</param>
         /// <param name="siteId">Site id</param>
         /// <param name="siteLogo">Site logo url</param>
-        public static object NYState_OfficesFeed(string searchCriteria, int siteId, ralmeVio.Common.TransformMethod transformMethod, SiteUrl siteUrl,ralmeVio.Common.SiteName siteName, string siteLogo)
+        public static object NYState_OfficesFeed(string searchCriteria, int siteId, TransformMethod transformMethod, SiteUrl siteUrl,SiteName siteName, string siteLogo)
         {
             Factory factory = new Factory();
             IQueryable<Listing> listings = IQueryableListing(factory, null, searchCriteria, null, siteId);

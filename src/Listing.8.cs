@@ -103,9 +103,9 @@ namespace ralmeVio.Data.Entities
 				{
 					// The flagged main picture wins. Otherwise the shown-online image with the
 					// lowest ListingMediaOrder is used.
-					var mainImage = l.ListingMedias.FirstOrDefault(lm => lm.Media.MediaType == Media.MediaTypeEnum.Image && lm.Media.IsMainPicture == true && lm.ShowOnline);
+					var mainImage = l.ListingMedias.FirstOrDefault(lm => lm.Media.MediaType == MediaType.Picture && lm.Media.IsMainPicture == true && lm.ShowOnline);
 					if (mainImage == null)
-						mainImage = l.ListingMedias.Where(lm => lm.Media.MediaType == Media.MediaTypeEnum.Image && lm.ShowOnline).OrderBy(lm => lm.ListingMediaOrder).FirstOrDefault();
+						mainImage = l.ListingMedias.Where(lm => lm.Media.MediaType == MediaType.Picture && lm.ShowOnline).OrderBy(lm => lm.ListingMediaOrder).FirstOrDefault();
 
 					if (mainImage != null)
 						items.Add(
@@ -304,7 +304,7 @@ namespace ralmeVio.Data.Entities
 					{
 						// Only a personal email marked for online display qualifies; otherwise no
 						// EmailAddress is written.
-						var email = agentContactable.PersonEmails.Where(pe => pe.Email.EmailType == Email.EmailTypeEnum.Personal && pe.Email.ShowOnline == true)
+						var email = agentContactable.PersonEmails.Where(pe => pe.Email.EmailType == EmailType.Personal && pe.Email.ShowOnline == true)
 																 .Select(pe => pe.Email)
 																 .FirstOrDefault();
 

@@ -176,7 +176,7 @@ namespace ralmeVio.Data.Entities
                 test = Regex.Replace(test, @"\s+", " ");
                 // The join acts as a filter on address. A listing is returned once for each
                 // matching address row that the function yields.
-                lList = lList.Join(f.FactoryContext.AddressFullTextSearchLimit(test), l => l.Property.AddressId, a => a.AddressID, (l, a) => l);
+                lList = lList.Join(f.FactoryContext.AddressFullTextSearchLimit(test, 1000), l => l.Property.AddressId, a => a.AddressID, (l, a) => l);
             }
             if (searchParams.Latitude.HasValue && searchParams.Longitude.HasValue)
             {

@@ -24,7 +24,7 @@ namespace ralmeVio.Data.Entities
 
             var factory = new Factory();
 
-            var query = factory.IQueryableListing(searchCriteria, defaultExpression, orderBy, siteId);
+            var query = IQueryableListing(factory, searchCriteria, defaultExpression, orderBy, siteId);
 
             if (!string.IsNullOrEmpty(canEditCondition))
             {
@@ -44,7 +44,7 @@ namespace ralmeVio.Data.Entities
 
             // Built without criteria or ordering, so only canEditCondition and siteId decide which
             // listings are editable.
-            editCondition = factory.IQueryableListing(null, canEditCondition, null, siteId);
+            editCondition = IQueryableListing(factory, null, canEditCondition, null, siteId);
 
             var paginatatedQuery = PaginateQuery(customOrder, currentPage, pageSize);
 
@@ -75,7 +75,7 @@ namespace ralmeVio.Data.Entities
         {
             var factory = new Factory();
 
-            var query = factory.IQueryableListing(searchCriteria, defaultExpression, orderBy, siteId, parentSiteId);
+            var query = IQueryableListing(factory, searchCriteria, defaultExpression, orderBy, siteId, parentSiteId);
 
             // Ordering does not change the number of rows counted.
             return query.Count();

@@ -338,32 +338,6 @@ namespace ralmeVio.Data.Entities
                 });
         }
 
-        public static List<ListingPoc> PropertySitePOCs(int siteId, int propertyWebsiteId, int listingId,bool isBroker)
-        {
-            CacheUtil cacheUtil = new CacheUtil(ListingPoc.StorageFile(siteId));
-            // Keyed per site and property website. The entry depends on the same per-site storage
-            // file as SitePOCs.
-            string cacheKey = string.Format("PropertyWebsitePOC_{0}_{1}_{2}", typeof(ListingPoc).FullName, siteId,propertyWebsiteId);
-
-            return cacheUtil.GetFromCache(cacheKey,
-                () =>
-                {
-                    // Search for a point of contact from the agent list
-                    List<ListingPoc> retVal = MemberSite. SitePOCs(siteId);
-
-                    // A null or empty site list gives a new empty list, never null.
-                    if (retVal == null || retVal.Count == 0) return new List<ListingPoc>();
-
-                    retVal = retVal.Where(
-                        st => st.ListingId == listingId
-                        && st.IsMarketingOnly == false
-                        && st.IsDisplayedPhone
-                        && (st.IsBrokerPermitted == isBroker && isBroker)
-                        ).ToList();
-
-                    return retVal;
-                });
-        }
 
         
 

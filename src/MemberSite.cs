@@ -471,12 +471,12 @@ namespace ralmeVio.Data.Entities
             {
                 // Grouping by URL before ToDictionary keeps duplicate names from throwing. The
                 // first agent in first-name order keeps the entry.
-                return (from m in List(siteId)
-                        orderby m.Person.FirstName
+                return (from m in ListMembers(null, null, null, siteId)
+                        orderby m.Member.Person.FirstName
                         select new
                         {
-                            url = m.Alias != null && !String.IsNullOrEmpty(m.Alias.ToString()) ? m.Alias : (m.Person.FirstName + "_" + m.Person.LastName).Replace(" ", "_"),
-                            rewriteName = m.Alias != null && !String.IsNullOrEmpty(m.Alias.ToString()) ? m.Alias : (m.Person.FirstName + "_" + m.Person.LastName).Replace(" ", "_")
+                            url = m.Alias != null && !String.IsNullOrEmpty(m.Alias.ToString()) ? m.Alias : (m.Member.Person.FirstName + "_" + m.Member.Person.LastName).Replace(" ", "_"),
+                            rewriteName = m.Alias != null && !String.IsNullOrEmpty(m.Alias.ToString()) ? m.Alias : (m.Member.Person.FirstName + "_" + m.Member.Person.LastName).Replace(" ", "_")
                         }).GroupBy(x => x.url).Select(x => new
                         {
                             url = x.Key,
@@ -552,7 +552,7 @@ namespace ralmeVio.Data.Entities
 
         public static CustomDataSource List(List<Criteria> searchCriteria, string defaultExpression, List<OrderByStruct> orderBy, int currentPage, int pageSize, int siteId, bool showNumberOfContacts)
         {
-            return List(searchCriteria, defaultExpression, orderBy, currentPage, pageSize, siteId, false, null, false);
+            return List(searchCriteria, defaultExpression, orderBy, currentPage, pageSize, siteId, MediaUrl.All, null);
         }
 
         /// <summary>
@@ -595,6 +595,72 @@ namespace ralmeVio.Data.Entities
         }
 
         /// <summary>
+        /// One page of the site's agents as AgentProfile rows, with the count before paging.
+        /// mediaUrl keeps every agent, only those whose contactable person on the site has a
+        /// picture, or only those without one; customOrderString orders after orderBy.
+        /// </summary>
+        public static CustomDataSource List(List<Criteria> searchCriteria, string defaultExpression, List<OrderByStruct> orderBy,
+            int currentPage, int pageSize, int siteId, MediaUrl mediaUrl, string customOrderString)
+        {
+            Factory factory = new Factory();
+            var query = factory.FactoryContext.MemberSites.Where(ms => ms.SiteId == siteId)
+                .AddMemberSiteClause(searchCriteria, siteId)
+                .AddCriteriaTree(defaultExpression)
+                .AddMemberSiteOrder(orderBy)
+                .AddCustomOrder(customOrderString);
+            if (mediaUrl != MediaUrl.All)
+            {
+                bool withMedia = mediaUrl == MediaUrl.With;
+                query = query.Where(ms => ms.Member.Person.ContactablePerson.Any(cp => cp.SiteId == siteId && cp.MediaId != null) == withMedia);
+            }
+
+            int totalCount = query.Count();
+            List<AgentProfile> agents = query.Skip(Math.Max(pageSize * currentPage, 0)).Take(pageSize).ToList().Select(ms =>
+            {
+                ContactablePerson cp = ms.Member.ContactablePersonForSite(siteId);
+                return new AgentProfile
+                {
+                    Id = ms.Id,
+                    MemberId = ms.MemberId,
+                    PersonId = ms.Member.PersonId,
+                    OfficeId = ms.Member.OfficeId,
+                    Member = ms.Member,
+                    Name = ms.Member.Person == null ? null : ms.Member.Person.FirstName + " " + ms.Member.Person.LastName,
+                    OfficeName = ms.Member.Office?.OfficeName,
+                    Title = ms.Member.Title?.TitleName,
+                    Website = ms.Website,
+                    UseExternalWebsite = ms.UseExternalWebsite,
+                    HasAgentPage = ms.HasAgentSubsite == true,
+                    AgentSubsiteSlideMyListings = ms.AgentSubsiteSlideMyListings,
+                    ContactablePersonId = cp?.Id ?? 0,
+                    MediaUrl = cp?.Media?.MediaUrl,
+                    Facebook = cp?.Facebook,
+                    Twitter = cp?.Twitter,
+                    YouTube = cp?.YouTube,
+                    LinkedIn = cp?.LinkedIn,
+                    Pinterest = cp?.Pinterest,
+                    GooglePlus = cp?.GooglePlus,
+                    Zillow = cp?.Zillow,
+                    ZillowScreenName = cp?.ZillowScreenName,
+                    YouTubePlaylistId = cp?.YouTubePlaylistId,
+                    Instagram = cp?.Instagram,
+                    Instacard = cp?.Instacard,
+                    RSSFeed = cp?.RSSFeed,
+                    Yelp = cp?.Yelp,
+                    VideoBioUrl = cp?.VideoBioUrl,
+                    VideoBioTitle = cp?.VideoBioTitle,
+                    Trulia = cp?.Trulia,
+                    Realtor = cp?.Realtor,
+                    Phones = cp == null ? new List<Phone>() : cp.PersonPhones.Select(pp => pp.Phone).ToList(),
+                    Emails = cp == null ? new List<Email>() : cp.PersonEmails.Select(pe => pe.Email).ToList(),
+                    Biographies = cp == null ? new List<ContactablePersonBiography>() : cp.ContactablePersonBiographies.ToList()
+                };
+            }).ToList();
+            ProcessAgentProfilesList(agents, siteId);
+            return new CustomDataSource(agents, totalCount);
+        }
+
+        /// <summary>
         /// Fills each agent's display fields from the agent's loaded collections. Each field takes
         /// the first matching entry, or null when none matches.
         /// </summary>
@@ -610,7 +676,7 @@ namespace ralmeVio.Data.Entities
                 agent.Testimonials = agent.Biographies.Where(b => b.ContactablePersonId == agent.ContactablePersonId
                     && b.BiographyType == BiographyType.Testimonials).Select(b => b.Remark.Value).FirstOrDefault();
                 // Emails and phones are only used when they are marked to show online.
-                agent.OfficeEmail = agent.Emails.Where(e => e.EmailType == EmailType.OfficeEmail && e.ShowOnline == true).Select(e => e.EmailAddres).FirstOrDefault();
+                agent.OfficeEmail = agent.Emails.Where(e => e.EmailType == EmailType.Office && e.ShowOnline == true).Select(e => e.EmailAddres).FirstOrDefault();
                 agent.PersonalEmail = agent.Emails.Where(e => e.EmailType == EmailType.Personal && e.ShowOnline == true).Select(e => e.EmailAddres).FirstOrDefault();
                 agent.OfficePhone = agent.Phones.Where(p => p.PhoneType == PhoneType.Office1 && p.ShowOnline == true).Select(e => e.LocalNumber).FirstOrDefault();
                 agent.Fax = agent.Phones.Where(p => p.PhoneType == PhoneType.Fax && p.ShowOnline == true).Select(e => e.LocalNumber).FirstOrDefault();

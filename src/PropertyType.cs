@@ -3,7 +3,7 @@ using System.Linq;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
 using System.Data;
-using Factory = ralmeVio.Data.DataContext.Factory;
+using Factory = ralmeVio.Data.Entities.Factory;
 using ralmeVio.Data;
 using ralmeVio.Data.Entities;
 using System;

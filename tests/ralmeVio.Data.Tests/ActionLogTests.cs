@@ -1,20 +1,11 @@
-using System.Data.Linq;
-using System.Linq;
 using ralmeVio.Data.Entities;
-using ralmeVio.DataCore;
 using ralmeVio.Log;
 using Xunit;
 
 namespace ralmeVio.Data.Tests
 {
-    public class ActionLogTests
+    public class ActionLogTests : IClassFixture<StandInDatabase>
     {
-        /// <summary>A data context with no tables: submitting it only writes the pending logs.</summary>
-        public class EmptyContext : DataContext
-        {
-            public EmptyContext() : base(new Mono.Data.Sqlite.SqliteConnection("Data Source=:memory:")) { }
-        }
-
         [Fact]
         public void CommittedEntriesAreWrittenOnSubmitOpenOnesDroppedAndHandOverClears()
         {
@@ -26,7 +17,7 @@ namespace ralmeVio.Data.Tests
                 Assert.Throws<System.InvalidOperationException>(() => taxes.Sewer = "City");
                 taxes.Save();
                 new GenericActionLog().AddLog("Listing Deleted", 42, null, ActionType.Delete);
-                Factory<EmptyContext>.SubmitChanges();
+                Factory.SubmitChanges();
 
                 Assert.Contains("ActionLog Update Taxes 0 Heating: '' -> 'Gas'", trace.Lines);
                 Assert.DoesNotContain(trace.Lines, l => l.Contains("Sewer"));
@@ -34,7 +25,7 @@ namespace ralmeVio.Data.Tests
 
                 trace.Lines.Clear();
                 taxes.Save();
-                Factory<EmptyContext>.SubmitChanges();
+                Factory.SubmitChanges();
                 Assert.DoesNotContain(trace.Lines, l => l.StartsWith("ActionLog"));
             }
         }

@@ -1,21 +1,23 @@
 using System.IO;
 using System.Threading;
+using ralmeVio.Data.DataContext;
+using ralmeVio.Data.Entities;
 using ralmeVio.DataCore;
 using Xunit;
 
 namespace ralmeVio.Data.Tests
 {
-    public class DataCoreTests
+    public class DataCoreTests : IClassFixture<StandInDatabase>
     {
         [Fact]
         public void FactoriesOfOneThreadShareOneContextUntilDisposed()
         {
-            var first = new Factory<ActionLogTests.EmptyContext>();
-            var second = new Factory<ActionLogTests.EmptyContext>();
+            var first = new Factory();
+            var second = new Factory();
             Assert.Same(first.FactoryContext, second.FactoryContext);
 
-            ActionLogTests.EmptyContext other = null;
-            var thread = new Thread(() => other = new Factory<ActionLogTests.EmptyContext>().FactoryContext);
+            calviNoDataContext other = null;
+            var thread = new Thread(() => other = new Factory().FactoryContext);
             thread.Start();
             thread.Join();
             Assert.NotNull(other);

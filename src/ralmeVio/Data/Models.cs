@@ -330,6 +330,14 @@ namespace ralmeVio.Data
         TollFree
     }
 
+    /// <summary>
+    /// The MLS feeds that phones and e-mails are imported from (their ImportedFromMLSId).
+    /// </summary>
+    public enum ImportedFromMLS
+    {
+        NWMLSRETS = 1
+    }
+
     public enum EmailType : sbyte
     {
         Office = 0,
