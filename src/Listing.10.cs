@@ -206,7 +206,7 @@ namespace ralmeVio.Data.Entities
         public static bool ChangeStatus(int siteId, int listingId, ListingStatus status)
         {
             bool saved = false;
-            var listingToChange = Listing.GetByListingId(listingId);
+            var listingToChange = Factory.GetEntity<Listing, int>(listingId);
             if (listingToChange != null)
             {
                 listingToChange.Status = status;

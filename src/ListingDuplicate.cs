@@ -235,7 +235,7 @@ namespace ralmeVio.Data.Entities
             ld.OfficeId = officeId;
             ld.MlsId = mlsId;
             ld.OriginalListingId = originalListingId;
-            Factory<calviNoDataContext>.SubmitChanges();
+            SaveOrUpdate(ld);
         }
 
         #endregion
