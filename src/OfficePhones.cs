@@ -209,7 +209,7 @@ namespace ralmeVio.Data.Entities
         {
             List<Criteria> c = new List<Criteria>();
             c.Add(new Criteria { Key = "OfficeId", Value = OfficeId, Operand = Operand.Equal });
-            c.Add(new Criteria { Key = "PhoneType", Value = PhoneType, Operand = Operand.Equal });
+            c.Add(new Criteria { Key = "Phone.PhoneType", Value = PhoneType, Operand = Operand.Equal });
             return Factory<ralmeVio.Data.DataContext.calviNoDataContext>.GetByProperty<OfficePhones>(c);
         }
 

@@ -415,6 +415,17 @@ namespace SqlServerStandIn
         [SqliteFunction(Name = "DATALENGTH", Arguments = 1)]
         sealed class DataLengthFunction : Function { protected override object Call(object[] a) => a[0] is byte[] b ? b.Length : 2 * Convert.ToString(a[0], Inv).Length; }
 
+        // REPLACE(text, find, with): finds case-insensitively, like SQL Server's default collation.
+        [SqliteFunction(Name = "REPLACE", Arguments = 3)]
+        sealed class ReplaceFunction : Function
+        {
+            protected override object Call(object[] a)
+            {
+                string text = Convert.ToString(a[0], Inv), find = Convert.ToString(a[1], Inv);
+                return find.Length == 0 ? text : Regex.Replace(text, Regex.Escape(find), Convert.ToString(a[2], Inv).Replace("$", "$$"), RegexOptions.IgnoreCase);
+            }
+        }
+
         // CHARINDEX(find, text[, start]): 1-based, 0 when not found, case-insensitive like SQL Server's default collation.
         [SqliteFunction(Name = "CHARINDEX", Arguments = -1)]
         sealed class CharIndexFunction : Function

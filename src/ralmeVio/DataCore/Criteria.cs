@@ -102,6 +102,7 @@ namespace ralmeVio.DataCore
             Add("ContactSavedSearchcontactId", "ContactId");
             Add("UserSiteSavedSearchuserSiteId", "UserSiteId");
             Add("PropertyTypeName", "Property.PropertyType.Name");
+            Add("PropertySubTypesName", "PropertySubType.Name");
             Add("AuxCity", "Property.Address.City");
             Add("AuxCounty", "Property.Address.County");
             Add("TotalBeds", "Property.TotalBeds");
