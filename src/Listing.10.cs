@@ -111,9 +111,9 @@ namespace ralmeVio.Data.Entities
             IQueryable<Listing> query = IQueryableListing(factory, null, defaultExpression, null, siteId);
 
             if (MlsId.HasValue) { query = query.Where(l => l.MlsId == MlsId); }
-            // Example: searchText "main" and defaultExpression "x" give
-            // "SearchText-main_DefaultExpression-x".
-            string qsValue = string.Format("SearchText-{0}_DefaultExpression-{1}", searchText, defaultExpression);
+            // Example: searchText "main", defaultExpression "x", site 12 and no MlsId give
+            // "SearchText-main_DefaultExpression-x_SiteId12_MlsId".
+            string qsValue = string.Format("SearchText-{0}_DefaultExpression-{1}_SiteId{2}_MlsId{3}", searchText, defaultExpression, siteId, MlsId);
             if (!string.IsNullOrEmpty(searchText))
             {
                 // Only the top 1000 full-text matches take part. Results are ordered by match
@@ -141,7 +141,7 @@ namespace ralmeVio.Data.Entities
             IQueryable<Listing> query = IQueryableListing(factory, null, defaultExpression, null, siteId);
             if (MlsId.HasValue) { query = query.Where(l => l.MlsId == MlsId); }
 
-            string qsValue = string.Format("SearchText-{0}_DefaultExpression-{1}", searchText, defaultExpression);
+            string qsValue = string.Format("SearchText-{0}_DefaultExpression-{1}_SiteId{2}_MlsId{3}", searchText, defaultExpression, siteId, MlsId);
 
             // LINQ to SQL turns Contains into a LIKE substring match on ListingName.
             if (!String.IsNullOrEmpty(searchText))

@@ -376,7 +376,7 @@ namespace ralmeVio.Data.Entities
                 if (searchCriteria[i].ObjectKey.QSValue.Equals(countBy.ObjectKey.QSValue))
                 {
                     criteria = searchCriteria[i];
-                    if (searchCriteria[i].Value != countBy.Value)
+                    if (!Equals(searchCriteria[i].Value, countBy.Value))
                         searchCriteria.Remove(searchCriteria[i]);
                     break;
                 }
