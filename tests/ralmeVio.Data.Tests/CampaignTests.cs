@@ -14,6 +14,7 @@ namespace ralmeVio.Data.Tests
         public CampaignTests() { new Factory().Dispose(); }
 
         static List<T> Rows<T>(object dataSource) => ((IEnumerable<T>)dataSource).ToList();
+        static IEnumerable<int> Ids(object dataSource) => ((System.Collections.IEnumerable)dataSource).Cast<object>().Select(r => (int)r.GetType().GetProperty("Id").GetValue(r));
 
         [Fact]
         public void CampaignsTemplatesAndEmailsListTheSiteFirstAndPage()
@@ -170,6 +171,129 @@ namespace ralmeVio.Data.Tests
 
             Appointment.Delete(pending.Id);
             Assert.Equal(1, Appointment.GetAppointmentsNbPending(8, 1605));
+        }
+
+        [Fact]
+        public void CategoriesHangUnderTheirTypeAndDeleteTakesTheirFilesAlong()
+        {
+            var root = new Category { Name = "News", SiteID = 1606 };
+            root.SaveOrUpdate();
+            int child = Category.SaveChanges(root.Id, "Local", 1, 0, 1606, null);
+            int grandChild = Category.SaveChanges(root.Id, "Town", 1, 0, 1606, child);
+            Assert.Equal(root.Id, Category.GetCategoriesByID(child).ParentCategoryID);
+            Assert.Equal(child, Category.GetCategoriesByID(grandChild).ParentCategoryID);
+            Assert.Equal(1606, Category.GetCategoriesByID(grandChild).SiteID);
+            Assert.Equal(2, Category.GetMaxCategoryWeight(1606, root.Id));
+
+            // dbo.CategoryTree gives no rows on the stand-in: the search, count and page around it still run.
+            var tree = Category.GetCategories(1606, root.Id, "Lo", 1, 10, "-", null);
+            Assert.Equal(0, tree.TotalCount);
+            Assert.Empty(Rows<CategoryTreeResults>(tree.DataSource));
+
+            var media = new Media { ResourceId = 12 };
+            var item = new Item { Picture = 11 };
+            Category.GetCategoriesByID(child).Items.Add(item);
+            new Factory().FactoryContext.Medias.InsertOnSubmit(media);
+            Factory.SubmitChanges();
+            new Factory().FactoryContext.ItemDocuments.InsertOnSubmit(new ItemDocument { ItemId = item.Id, MediaId = media.Id });
+            Factory.SubmitChanges();
+            var deleted = new List<int?>();
+            Category.DeleteCategory(child, id => deleted.Add(id));
+            new Factory().Dispose();
+
+            Assert.Equal(new int?[] { 11, 12 }, deleted);
+            Assert.Null(Category.GetCategoriesByID(child));
+            Assert.Empty(new Factory().FactoryContext.Medias.Where(m => m.Id == media.Id));
+        }
+
+        static Contact NewContact(int siteId, int? memberSiteId)
+        {
+            var contact = new Contact { SiteId = siteId, MemberSiteId = memberSiteId };
+            contact.Save();
+            return contact;
+        }
+
+        static ContactNotification Notify(int contactId, bool active, DateTime? lastSent = null, int? userSiteSearch = null)
+        {
+            var search = new ContactSavedSearch { ContactId = contactId, SearchName = "s", Active = active, UserSiteSavedSearchId = userSiteSearch };
+            ContactSavedSearch.Save(search);
+            var notification = new ContactNotification { SavedSearchId = search.Id, LastSent = lastSent };
+            ContactNotification.SaveOrInsert(notification);
+            return notification;
+        }
+
+        [Fact]
+        public void SavedSearchesAndNotificationsAreListedByContactMemberAndSite()
+        {
+            var memberSite = new MemberSite { MemberId = 8, SiteId = 1607, ShowOnAgentSoldTab = false, HasAgentSubsite = false };
+            MemberSite.SaveMemberSiteForGenerator(memberSite);
+            var userSite = new UserSiteSavedSearch { UserSiteId = 3, SearchName = "u", Active = true };
+            new Factory().FactoryContext.UserSiteSavedSearches.InsertOnSubmit(userSite);
+            Factory.SubmitChanges();
+            var agents = NewContact(1607, memberSite.Id);
+            var other = NewContact(1607, null);
+            var first = Notify(agents.Id, true, null, userSite.Id);
+            var inactive = Notify(agents.Id, false);
+            var others = Notify(other.Id, true);
+            Notify(NewContact(1608, memberSite.Id).Id, true);
+
+            Assert.Equal(2, ContactSavedSearch.GetSavedSearchesCountForContact(agents.Id));
+            var searches = ContactSavedSearch.List(agents.Id, 1, 1, 1607);
+            Assert.Equal(2, searches.TotalCount);
+            Assert.Equal(inactive.SavedSearchId, Ids(searches.DataSource).Single());
+            Assert.Equal(new[] { first.Id }, ContactNotification.GetNotificationsForContact(agents.Id).Select(n => n.Id));
+            Assert.Equal(2, ContactNotification.GetAllNotificationsCountForContact(agents.Id));
+            Assert.Equal(others.Id, ContactNotification.GetNotificationBySavedSearchId(others.SavedSearchId).Id);
+            Assert.Equal(3, ContactNotification.List(null, null, 0, 10, null, null, 1607).TotalCount);
+            Assert.Equal(2, ContactNotification.List(null, null, 0, 10, 8, null, 1607).TotalCount);
+            var page = ContactNotification.List(null, null, 0, 10, null, other.Id, 1607);
+            Assert.Equal(others.Id, Rows<ContactNotification>(page.DataSource).Single().Id);
+            Assert.Equal(1, UserSiteSavedSearch.List(3, 1607).TotalCount);
+
+            new Factory().Dispose();
+            UserSiteSavedSearch.Delete(userSite.Id);
+            ContactNotification.Delete(inactive.Id);
+            ContactSavedSearch.Delete(inactive.SavedSearchId);
+            new Factory().Dispose();
+            Assert.Null(ContactSavedSearch.GetSavedSearchById(first.SavedSearchId).UserSiteSavedSearchId);
+            Assert.Equal(1, ContactNotification.GetAllNotificationsCountForContact(agents.Id));
+            Assert.Equal(1, ContactSavedSearch.GetSavedSearchesForContact(agents.Id).Count);
+        }
+
+        static Listing NewListing(DateTime listed, DateTime modified, decimal price, decimal? oldPrice = null, DateTime? priceChanged = null, DateTime? openHouse = null)
+        {
+            var listing = new Listing { ListingSource = ListingSource.Administration, SiteId = 1609, ListingDatesListDateTime = listed,
+                ListingPricingListPrice = price, ListingPricingOldListPrice = oldPrice, PriceChangedDate = priceChanged };
+            if (openHouse.HasValue)
+                listing.ListingEvents.Add(new ListingEvent { Event = new Event { Type = EventType.OpenHouse, StartDate = openHouse, EndDate = openHouse.Value.AddDays(2) } });
+            Listing.Insert(listing, 1609);
+            listing.LastModified = modified;
+            Factory.SubmitChanges();
+            return listing;
+        }
+
+        [Fact]
+        public void NotificationsTakeTheListingsNewReducedOrOpenSinceTheLastSend()
+        {
+            DateTime now = DateTime.Now, lastSent = now.AddDays(-1), before = now.AddDays(-5);
+            var fresh = NewListing(now, before, 100);
+            var updated = NewListing(before, now, 100, 120m, before);
+            var reduced = NewListing(before, before, 100, 120m, now, now.AddDays(2));
+            NewListing(before, before, 120, 120m, now, now.AddDays(31));
+            var running = NewListing(now, now, 100, null, null, now.AddDays(-1));
+            var oldReduced = NewListing(before, before, 90, 120m, before, now.AddDays(-5));
+            Func<IEnumerable<Listing>, IEnumerable<int>> ids = ls => ls.Select(l => l.Id).OrderBy(i => i);
+            var first = new ContactNotification();
+            var next = new ContactNotification { LastSent = lastSent };
+
+            Assert.Equal(6, Listing.ListForNotification(first, null, null, 10, 1609, null, false).Count);
+            Assert.Equal(ids(new[] { fresh, running }), ids(Listing.ListForNotification(next, null, null, 10, 1609, null, false)));
+            Assert.Equal(ids(new[] { fresh, updated, running }), ids(Listing.ListForNotification(next, null, null, 10, 1609, null, true)));
+            Assert.Equal(ids(new[] { updated, reduced, oldReduced }), ids(Listing.ListPriceReductionForNotification(first, null, null, 10, 1609, null)));
+            Assert.Equal(ids(new[] { updated, reduced }), ids(Listing.ListPriceReductionForNotification(next, null, null, 10, 1609, null)));
+            Assert.Equal(ids(new[] { reduced, running }), ids(Listing.ListOpenHousesForNotification(first, null, null, 10, 1609, null)));
+            Assert.Equal(ids(new[] { running }), ids(Listing.ListOpenHousesForNotification(next, null, null, 10, 1609, null)));
+            Assert.Single(Listing.ListForNotification(first, null, null, 1, 1609, "(Id@Equal@" + reduced.Id + ")", false), reduced);
         }
     }
 }
