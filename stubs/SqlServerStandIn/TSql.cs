@@ -135,6 +135,7 @@ namespace SqlServerStandIn
             for (int i = 0; i < t.Count - 2; i++)
             {
                 if (!Is(t[i + 1], "APPLY")) continue;
+                if (t[i + 2] == "(" && Lateral(t, i)) { i = -1; continue; }
                 if (Is(t[i], "OUTER")) t.InsertRange((t[i + 2] == "(" ? Close(t, i + 2) : i + 2) + 3, new[] { "ON", "1" });
                 t[i] = Is(t[i], "OUTER") ? "LEFT" : "CROSS";
                 t[i + 1] = "JOIN";
@@ -191,6 +192,44 @@ namespace SqlServerStandIn
                 }
             }
             return t;
+        }
+
+        // An applied subquery that names a table beside it, which no SQLite subquery in FROM may do. One
+        // reading one table under its own WHERE joins it ON that WHERE; under OUTER APPLY any other (LINQ to
+        // SQL's TOP (1) row) becomes a scalar subquery at each use of its columns, where naming is allowed.
+        static bool Lateral(List<string> t, int i)
+        {
+            int close = Close(t, i + 2);
+            var s = t.GetRange(i + 3, close - i - 3);
+            string a = t[close + 2];
+            var own = s.Where((x, k) => k > 0 && Is(s[k - 1], "AS")).ToList();
+            if (!s.Where((x, k) => x.StartsWith("[") && k + 1 < s.Count && s[k + 1] == ".").Any(x => !own.Contains(x))) return false;
+            bool outer = Is(t[i], "OUTER");
+            int from = s.FindIndex(x => Is(x, "FROM"));
+            if (from > 0 && from + 4 < s.Count && Is(s[from + 4], "WHERE") && !s.Take(from).Any(x => Is(x, "TOP")) && !s.Skip(from).Any(x => Is(x, "SELECT")))
+            {
+                string x = s[from + 3];
+                t.RemoveRange(i, close + 3 - i);
+                t.InsertRange(i, new[] { outer ? "LEFT" : "INNER", "JOIN", "(" }.Concat(s.Take(from)).Concat(new[] { ",", x, ".", "*" })
+                    .Concat(s.GetRange(from, 4)).Concat(new[] { ")", "AS", a, "ON" }).Concat(s.Skip(from + 5).Select(y => y == x ? a : y)));
+                return true;
+            }
+            if (!outer) return false;
+            var sub = t.GetRange(i + 2, close - i + 1);
+            t.RemoveRange(i, close + 3 - i);
+            for (int k = t.Count - 3; k >= 0; k--)
+            {
+                if (t[k] != a || t[k + 1] != ".") continue;
+                var use = new List<string> { "(", "SELECT", a, ".", t[k + 2], "FROM" };
+                use.AddRange(sub);
+                use.Add(")");
+                int b = k - 1;
+                for (int d = 0; b > 0 && (d > 0 || !In(t[b], "SELECT", "FROM", "WHERE", "BY", "ON", "WHEN", "(")); b--) d += t[b] == ")" ? 1 : t[b] == "(" ? -1 : 0;
+                if (Is(t[b], "SELECT") && k + 3 < t.Count && (t[k + 3] == "," || Is(t[k + 3], "FROM"))) use.AddRange(new[] { "AS", t[k + 2] });
+                t.RemoveRange(k, 3);
+                t.InsertRange(k, use);
+            }
+            return true;
         }
 
         // Whether the operand next to a '+' is text: a string literal or parameter, a text column, a
