@@ -110,6 +110,8 @@ namespace ralmeVio.Data.Entities
             {
                 return string.Format("{0} {1}", this.FirstName, this.LastName);
             }
+            // ExecuteQuery (SitePOCs) builds rows through a setter for every property; the name stays computed.
+            private set { }
         }
         public string MediaUrl { get; set; }
         public bool IsMember { get; set; }

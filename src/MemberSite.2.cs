@@ -334,7 +334,7 @@ namespace ralmeVio.Data.Entities
                     var factory = new Factory();
                     int fridx = 0, cdx = 0;
 
-                    return factory.FactoryContext.ExecuteQuery<ListingPoc>("exec [SitePOCs] @siteId, @fridx OUT, @cdx OUT", new { siteId = siteId, fridx = fridx, cdx = cdx }).ToList<ListingPoc>();
+                    return factory.FactoryContext.ExecuteQuery<ListingPoc>("exec [SitePOCs] {0}, {1} OUT, {2} OUT", siteId, fridx, cdx).ToList<ListingPoc>();
                 });
         }
 

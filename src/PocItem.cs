@@ -434,13 +434,11 @@ namespace ralmeVio.Data.Entities
                     Remove<PersonEmail>(pemail);
                 }
 
-                person.Person = null;
-                person.Media = null;
-
-
-
                 Remove<Person>(person.Person);
                 Remove<Media>(person.Media);
+
+                person.Person = null;
+                person.Media = null;
 
                 // The item row is submitted before the person is removed, because
                 // ContactablePersonId is a NOT NULL foreign key to that person.

@@ -34,7 +34,7 @@ namespace ralmeVio.Data.Entities
 
         #region 属性
 
-        [Column(Storage = "siteId", DbType = "Int NOT NULL")]
+        [Column(Storage = "siteId", DbType = "Int NOT NULL", IsPrimaryKey = true)]
         public int SiteId
         {
             get
@@ -50,7 +50,7 @@ namespace ralmeVio.Data.Entities
             }
         }
 
-        [Column(Storage = "auxType", DbType = "Int NOT NULL")]
+        [Column(Storage = "auxType", DbType = "Int NOT NULL", IsPrimaryKey = true)]
         public int AuxType
         {
             get
