@@ -154,9 +154,9 @@ namespace ralmeVio.Data.Entities
 			tmp.Add(FormatPropertyType(l.Property.PropertyType.Name));
 			tmp.Add(GoogleRealEstatePropertyType(l.Property.PropertySubType.Name) + " " + FormatPropertyType(l.Property.PropertyType.Name));
 			if (l.Property.TotalBeds.HasValue)
-				tmp.Add(string.Format("{0} beds{1} {2}", l.Property.TotalBeds, FormatPropertyType(l.Property.PropertyType.Name), (!String.IsNullOrEmpty(city) ? " in " + city : "")));
+				tmp.Add(string.Format("{0} beds {1}{2}", l.Property.TotalBeds, FormatPropertyType(l.Property.PropertyType.Name), (!String.IsNullOrEmpty(city) ? " in " + city : "")));
 			if (l.Property.TotalBaths.HasValue)
-				tmp.Add(string.Format("{0} batsh{1} {2}", l.Property.TotalBaths, FormatPropertyType(l.Property.PropertyType.Name), (!String.IsNullOrEmpty(city) ? " in " + city : "")));
+				tmp.Add(string.Format("{0} baths {1}{2}", l.Property.TotalBaths, FormatPropertyType(l.Property.PropertyType.Name), (!String.IsNullOrEmpty(city) ? " in " + city : "")));
 			if (!String.IsNullOrEmpty(city))
 				tmp.Add(GoogleRealEstatePropertyType(l.Property.PropertySubType.Name) + " " + FormatPropertyType(l.Property.PropertyType.Name) + " in " + city);
 			return string.Join(";", tmp);

@@ -34,6 +34,34 @@ namespace ralmeVio.Data.Tests
             return office;
         }
 
+        static Member NewAgent(int siteId, string firstName, Office office)
+        {
+            var contactable = new ContactablePerson { SiteId = siteId };
+            contactable.PersonEmails.Add(new PersonEmail { Email = new Email { EmailAddres = firstName + "@harbor.com", EmailType = EmailType.Office, ShowOnline = true } });
+            var person = new Person { FirstName = firstName, LastName = "Stone" };
+            person.ContactablePerson.Add(contactable);
+            return new Member { Person = person, Office = office, MLSKey = "K-" + firstName };
+        }
+
+        // Two listings of the site: a Brooklyn condo for sale with a building, 3 beds and an agent of
+        // an office, and a Queens co-op for rent with a building, pets allowed and no agent.
+        static List<Listing> TwoListings(int siteId)
+        {
+            var office = NewOffice("Harbor Realty " + siteId);
+            return new List<Listing>
+            {
+                NewListing(siteId, "Brooklyn", "Condo", set: l =>
+                {
+                    l.Office = office; l.ListingMember = NewAgent(siteId, "Ann", office);
+                    l.ListingDatesListDateTime = new DateTime(2024, 5, 1); l.Property.TotalBeds = 3; l.Property.TotalBaths = 2; l.Property.Building = new Building { YearBuild = 1990, InteriorFireplaceNumber = 1 };
+                }),
+                NewListing(siteId, "Queens", "Coop", "ForRent", l =>
+                {
+                    l.Status = ListingStatus.Pending; l.Property.AreAnimalsPermitted = true; l.Property.Building = new Building { YearBuild = 2005 };
+                })
+            };
+        }
+
         static XElement Of(List<XElement> feed, Func<XElement, bool> which) => Assert.Single(feed.Where(which));
 
         static object Field(object record, string name) => record.GetType().GetProperty(name).GetValue(record);
@@ -123,6 +151,110 @@ namespace ralmeVio.Data.Tests
             Assert.Equal("<b/>", Feed.GetFeedBySiteIdFeedType(1205, FeedType.Trulia).FeedContent);
             Assert.Null(Feed.GetFeedBySiteIdFeedType(1205, FeedType.Zillow));
             Assert.Single(Feed.List(), f => f.SiteId == 1205);
+        }
+
+        [Fact]
+        public void ZillowFeed()
+        {
+            TwoListings(1210);
+            var feed = Listing.ZillowFeed(null, 1210, s => s, s => s, true);
+            Assert.Equal(2, feed.Count);
+            var condo = Of(feed, e => (string)e.Element("PropertyType") == "Condo");
+            Assert.Equal("Condo, Brooklyn, NY, 11201", (string)condo.Element("Title"));
+            Assert.Equal("3", (string)condo.Element("Bedrooms"));
+            Assert.Equal("Yes", (string)condo.Element("Fireplace"));
+            Assert.Equal("Ann", (string)condo.Element("FirstName"));
+            Assert.Equal("Harbor Realty 1210", (string)condo.Element("BrokerageName"));
+            var coop = Of(feed, e => (string)e.Element("PropertyType") == "Coop");
+            Assert.Equal("0", (string)coop.Element("Bedrooms"));
+            Assert.Null(coop.Element("FirstName"));
+        }
+
+        [Fact]
+        public void TruliaFeed()
+        {
+            TwoListings(1211);
+            var feed = Listing.TruliaFeed(null, 1211, s => s, s => s);
+            var condo = Of(feed, e => (string)e.Element("property-type") == "condo");
+            Assert.Equal(new[] { "for sale", "new home", "Condo, Brooklyn, NY, 11201" }, new[] { "status", "type", "title" }.Select(n => (string)condo.Element(n)));
+            Assert.Empty(condo.Element("rental-terms").Elements());
+            Assert.Equal("Ann Stone", (string)condo.Element("agent-name"));
+            Assert.Equal("Harbor Realty 1211", (string)condo.Element("office-name"));
+            var coop = Of(feed, e => (string)e.Element("property-type") == "coop");
+            Assert.Equal(new[] { "pending", "rental" }, new[] { "status", "type" }.Select(n => (string)coop.Element(n)));
+            Assert.Equal("Yes", (string)coop.Element("rental-terms").Element("pets").Element("pet-other-allowed"));
+        }
+
+        [Fact]
+        public void StreetEasyFeed()
+        {
+            TwoListings(1212);
+            var feed = Listing.StreetEasyFeed(null, 1212);
+            Assert.Equal(new[] { "rental|Pending|pets", "sale|Active|" },
+                feed.Select(e => e.Element("type").Value + "|" + e.Element("status").Value + "|" + string.Join(",", e.Element("amenities").Elements().Select(a => a.Name.LocalName))).OrderBy(s => s));
+        }
+
+        [Fact]
+        public void FireIslandFeed()
+        {
+            TwoListings(1213);
+            var feed = Listing.FireIslandFeed(null, 1213, s => s, s => s, false);
+            var condo = Of(feed, e => (string)e.Element("PropertyType") == "Condo");
+            Assert.Equal("Condo, Brooklyn, NY, 11201", (string)condo.Element("Title"));
+            Assert.Equal("1990", (string)condo.Element("YearBuilt"));
+            Assert.Equal("Ann", (string)condo.Element("FirstName"));
+            Assert.Equal("Harbor Realty 1213", (string)condo.Element("BrokerageName"));
+            Assert.Equal("Coop", (string)Of(feed, e => (string)e.Element("PropertyType") == "Coop").Element("PropertyType"));
+        }
+
+        [Fact]
+        public void LibertyRentalFeed()
+        {
+            var office = NewOffice("Liberty " + 1214);
+            NewListing(1214, "JC Heights", "Condo", "ForRent", l => { l.Office = office; l.ListingMember = NewAgent(1214, "Ann", office); l.Property.Building = new Building(); });
+            NewListing(1214, "Hoboken", "Coop", "ForRent", l => { l.Office = office; l.CoListingMember = NewAgent(1214, "Bob", office); l.Property.Building = new Building(); });
+            var feed = Listing.LibertyRentalFeed(null, 1214, s => s, s => s);
+            var condo = Of(feed, e => (string)e.Element("City") == "Jersey City");
+            Assert.Equal("Condo, JC Heights, NY, 11201", (string)condo.Element("Headline"));
+            Assert.Equal(new[] { "Ann Stone", "Ann@harbor.com", "Liberty 1214" }, new[] { "Name", "EmailAddress", "OfficeName" }.Select(n => (string)condo.Element(n)));
+            Assert.Equal("Bob Stone", (string)Of(feed, e => (string)e.Element("City") == "Hoboken").Element("Name"));
+        }
+
+        [Fact]
+        public void GoogleRealEstateFeed()
+        {
+            TwoListings(1215);
+            var rows = Listing.GoogleRealEstateFeed(null, 1215);
+            var condo = Assert.Single(rows, r => r.PropertyType == "Condo");
+            Assert.Equal(new[] { "Brooklyn, NY", "3 beds,2 baths,", "For Sale" }, new[] { condo.CityName, condo.Description, condo.ListingType });
+            Assert.Equal("For Sale;Condo For Sale;3 beds For Sale in Brooklyn, NY;2 baths For Sale in Brooklyn, NY;Condo For Sale in Brooklyn, NY", condo.ContextualKeywords);
+            Assert.Equal("For Rent", Assert.Single(rows, r => r.PropertyType == "Co-Op").ListingType);
+        }
+
+        [Fact]
+        public void XpressdocsFeed()
+        {
+            var listings = TwoListings(1216);
+            Listing.ChangeStatus(1216, listings[1].Id, ListingStatus.Sold);
+            var feed = Listing.XpressdocsFeed(null, 1216, s => s, id => "http://site" + id, "sold");
+            var condo = Of(feed, e => (string)e.Element("Location").Element("City") == "Brooklyn");
+            Assert.Equal("http://site1216/property/" + listings[0].ListingName, (string)condo.Element("ListingDetails").Element("ListingUrl"));
+            Assert.Equal(new[] { "Condo", "Condo, Brooklyn, NY, 11201", "3", "2", "1990" }, condo.Element("BasicDetails").Elements().Select(e => e.Value));
+            Assert.Equal(new[] { "Ann", "Stone", "K-Ann", "Ann@harbor.com" }, new[] { "FirstName", "LastName", "UserID", "EmailAddress" }.Select(n => (string)condo.Element("Agent").Element(n)));
+            Assert.Equal("Harbor Realty 1216", (string)condo.Element("Office").Element("BrokerageName"));
+            var coop = Of(feed, e => (string)e.Element("Location").Element("City") == "Queens");
+            Assert.Equal("http://site1216/sold/" + listings[1].ListingName, (string)coop.Element("ListingDetails").Element("ListingUrl"));
+            Assert.Equal("", (string)coop.Element("Agent").Element("FirstName"));
+        }
+
+        [Fact]
+        public void NYStateListingsFeed()
+        {
+            var listings = TwoListings(1217);
+            var rows = ((System.Collections.IEnumerable)Listing.NYState_ListingsFeed(null, 1217, listings[0].ListingMember.OfficeId.ToString(), "yyyy-MM-dd")).Cast<object>().ToList();
+            // The open-house fields rest on the data context's OpenHouse functions, NULL on the stand-in.
+            Assert.Equal(new[] { "100|" + listings[0].ListingMemberId + "|540|9999|2024-05-01||", "240||400|9999|||" },
+                rows.Select(r => string.Join("|", new[] { "status", "agent_id", "prop_type", "style", "list_date", "open_house_start", "open_house_time" }.Select(n => Field(r, n)))).OrderBy(s => s));
         }
     }
 }
