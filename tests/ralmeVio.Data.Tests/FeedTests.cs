@@ -93,9 +93,9 @@ namespace ralmeVio.Data.Tests
             Assert.Equal("1 Main St, Brooklyn | MLS# " + a.ListingName, (string)item.Element("title"));
             Assert.Equal("http://site1201/property/" + a.ListingName + "/1-Main-St-Brooklyn", (string)item.Element("link"));
             Assert.Equal((string)item.Element("title"), (string)item.Element("Description"));
-            Assert.Equal("Media/Image/" + a.ListingMedias.Single(m => m.ListingMediaOrder == 2).MediaId, (string)item.Element("enclosure").Attribute("url"));
+            Assert.Equal("http://files.test/Media/Image/" + a.ListingMedias.Single(m => m.ListingMediaOrder == 2).MediaId, (string)item.Element("enclosure").Attribute("url"));
             var other = Of(items, i => ((string)i.Element("title")).StartsWith("1 Main St, Queens"));
-            Assert.Equal("Media/Image/" + b.ListingMedias.Single(m => m.ListingMediaOrder == 5).MediaId, (string)other.Element("enclosure").Attribute("url"));
+            Assert.Equal("http://files.test/Media/Image/" + b.ListingMedias.Single(m => m.ListingMediaOrder == 5).MediaId, (string)other.Element("enclosure").Attribute("url"));
         }
 
         // The property elements of LuxuryHomesFeed and the three-argument RssFeed; their picture
