@@ -12,10 +12,10 @@ namespace ralmeVio.Data.Entities
         /// <summary>
         /// Retrieves a list of Listing Point of Contact objects (ListngPoc) based on the edges defined for the site and Listings Point of Contact entities
         /// </summary>
-        public List<ralmeVio.Data.ListingPoc> GetListingContacts()
+        public List<ListingPoc> GetListingContacts()
         {
             List<ListingPoc> retVal = new List<ListingPoc>();
-            var poc = Poc.GetPocBySiteId(this.siteId);
+            var poc = Poc.GetPocBySiteId(this.SiteId);
             // Exclusive flags sort ascending, so non-exclusive items (false) come first, then by
             // weight. This order decides which overwrite expressions run before which additions
             // below.
@@ -24,12 +24,12 @@ namespace ralmeVio.Data.Entities
                 new DataCore.OrderByStruct("IsExclusive", DataCore.OrderDirection.Ascending),
                 new DataCore.OrderByStruct("Weight", DataCore.OrderDirection.Ascending)
             };
-            var pocItems = PocItem.ListForSiteId(this.siteId, pocItemSort);
+            var pocItems = PocItem.ListForSiteId(this.SiteId, pocItemSort);
             // Loaded once for the whole site and reused by the agent, member and hand-picked
             // sections. Entries are keyed by PersonId and later compared to ContactablePersonId,
             // so this grouping holds only when those ids coincide.
             var emails = (from e in PersonEmail.AllPersonEmails()
-                          where e.Person.SiteId == this.siteId
+                          where e.Person.SiteId == this.SiteId
                           select new
                           {
                               ContactablePersonId = e.PersonId,
@@ -38,7 +38,7 @@ namespace ralmeVio.Data.Entities
                               ShowOnline = e.Email.ShowOnline
                           }).ToList();
             var phones = (from p in PersonPhone.All()
-                          where p.Person.SiteId == this.siteId
+                          where p.Person.SiteId == this.SiteId
                           select new
                           {
                               ContactablePersonId = p.PersonId,
@@ -54,11 +54,11 @@ namespace ralmeVio.Data.Entities
                 Factory factory = new Factory();
 
                 IQueryable<MemberSite> mss = (from memberSite in factory.FactoryContext.MemberSites
-                                              where memberSite.SiteId == siteId
+                                              where memberSite.SiteId == SiteId
                                               select memberSite);
 
                 IQueryable<ContactablePerson> cps = (from contactablePerson in factory.FactoryContext.ContactablePersons
-                                                     where contactablePerson.SiteId == siteId
+                                                     where contactablePerson.SiteId == SiteId
                                                      select contactablePerson);
 
                 // Agents are joined to their contact record on PersonId, so a member with no
@@ -70,7 +70,7 @@ namespace ralmeVio.Data.Entities
                           {
                               memberSite,
                               contactablePerson
-                          }).Select(pps => new ralmeVio.Data.ListingPoc
+                          }).Select(pps => new ListingPoc
                           {
                               AgentId = pps.memberSite.Member.Id,
                               MlsKey = pps.memberSite.Member.MLSKey,
@@ -132,7 +132,7 @@ namespace ralmeVio.Data.Entities
                     // Office rows use OfficeName as FirstName and filter listings by
                     // ListingOfficeId. AgentId 0 keeps them out of the overwrite removal further
                     // down.
-                    var people = things.Select(o => new ralmeVio.Data.ListingPoc
+                    var people = things.Select(o => new ListingPoc
                     {
                         FirstName = o.OfficeName,
                         OfficeId = o.Id,
@@ -145,12 +145,12 @@ namespace ralmeVio.Data.Entities
                         Weight = 1000
                     });
 
-                    List<ralmeVio.Data.ListingPoc> officesAndExpressions = people.ToList();                    
+                    List<ListingPoc> officesAndExpressions = people.ToList();                    
 
                     // Distinct collapses offices shared by several members, so each office's
                     // emails are fetched once rather than once per member.
                     var officeEmails = (from ms in factory.FactoryContext.MemberSites
-                                        where ms.SiteId == this.siteId
+                                        where ms.SiteId == this.SiteId
                                         select ms.Member.Office).Distinct()
                                         .SelectMany(ms => ms.OfficeEmails,
                                         (ms, ss) => new
@@ -162,7 +162,7 @@ namespace ralmeVio.Data.Entities
                                         }).ToList();
 
                     var officePhones = (from ms in factory.FactoryContext.MemberSites
-                                        where ms.SiteId == this.siteId
+                                        where ms.SiteId == this.SiteId
                                         select ms.Member.Office).Distinct()
                                         .SelectMany(ms => ms.OfficePhones,
                                         (ms, op) => new
@@ -196,7 +196,7 @@ namespace ralmeVio.Data.Entities
 
                     retVal.AddRange(officesAndExpressions);
 
-                    // Unlike the agent block above, this query is not limited to this.siteId. It
+                    // Unlike the agent block above, this query is not limited to this.SiteId. It
                     // takes every member whose own SiteId equals the member-site's SiteId, across
                     // all sites.
                     IQueryable<MemberSite> mmss = (from mss in factory.FactoryContext.MemberSites
@@ -207,14 +207,14 @@ namespace ralmeVio.Data.Entities
                     IQueryable<ContactablePerson> cps = (from contactablePerson in factory.FactoryContext.ContactablePersons
                                                          select contactablePerson);
 
-                    IQueryable<ralmeVio.Data.ListingPoc> memberPocs = (from memberSite in mmss
+                    IQueryable<ListingPoc> memberPocs = (from memberSite in mmss
                                                                         join contactablePerson in cps on memberSite.Member.PersonId equals contactablePerson.PersonId
                            where memberSite.SiteId == contactablePerson.SiteId
                                         select new
                                         {
                                             memberSite,
                                             contactablePerson
-                                        }).Select(pps => new ralmeVio.Data.ListingPoc
+                                        }).Select(pps => new ListingPoc
                                         {
                                             AgentId = pps.memberSite.Member.Id,
                                             MlsKey = pps.memberSite.Member.MLSKey,
@@ -240,7 +240,7 @@ namespace ralmeVio.Data.Entities
 
                     peoplePlusEmails.ForEach(lp =>
                     {
-                        // Emails and phones were loaded only for persons on this.siteId, so
+                        // Emails and phones were loaded only for persons on this.SiteId, so
                         // members from other sites get empty lists here.
                         lp.Emails = (from e in emails
                                      where e.ContactablePersonId == lp.ContactablePersonId
@@ -267,10 +267,10 @@ namespace ralmeVio.Data.Entities
 
             // Uses the same sort as pocItems so the projection and the loop walk the same item
             // set.
-            IQueryable<PocItem> pocs = PocItem.QueryableForSiteId(siteId, pocItemSort);
+            IQueryable<PocItem> pocs = PocItem.QueryableForSiteId(SiteId, pocItemSort);
 
             IQueryable<ListingPoc> pis = (from pi in pocs
-                                          select new ralmeVio.Data.ListingPoc
+                                          select new ListingPoc
                                           {
                                               ContactablePersonId = pi.ContactablePersonId,
                                               FirstName = pi.ContactablePerson.Person.FirstName,
@@ -306,17 +306,17 @@ namespace ralmeVio.Data.Entities
                     // ListingPoc members.
                     retVal.RemoveAll(rv =>
                     {
-                        return rv.AgentId != 0 && QueryExtensions.Evaluate(pi.OverwriteExpression, rv, typeof(ralmeVio.Data.ListingPoc));
+                        return rv.AgentId != 0 && QueryExtensions.Evaluate(pi.OverwriteExpression, rv, typeof(ListingPoc));
                     });
                 }
 
                 // Fetched per item only to decide whether contact details are attached.
-                ralmeVio.Data.ContactablePerson cp = ContactablePerson.GetContactablePersonById(pi.ContactablePersonId);
+                ContactablePerson cp = ContactablePerson.GetContactablePersonById(pi.ContactablePersonId);
 
                 // This matches on ContactablePersonId alone, so two items for the same person both
                 // resolve to the first projected row. That one object is then added to retVal
                 // twice.
-                ralmeVio.Data.ListingPoc piFromDb = piPlus.FirstOrDefault(pil => pil.ContactablePersonId == pi.ContactablePersonId);
+                ListingPoc piFromDb = piPlus.FirstOrDefault(pil => pil.ContactablePersonId == pi.ContactablePersonId);
 
                 if (cp != null)
                 {

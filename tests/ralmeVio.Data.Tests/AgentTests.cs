@@ -133,6 +133,21 @@ namespace ralmeVio.Data.Tests
         }
 
         [Fact]
+        public void ListingContactsAreTheSitesAgentsThenItsHandPickedItems()
+        {
+            var poc = new Poc { SiteId = 1330, UseAgents = true };
+            poc.Save();
+            var ann = Agent(1330, "Ann", "Lee");
+            var picked = new ContactablePerson { SiteId = 1330, Person = new Person { FirstName = "Pat", LastName = "Kim" } };
+            picked.Save();
+            new PocItem { Name = "Pat", Weight = 1, IsExclusive = false, PocId = poc.Id, ContactablePersonId = picked.Id, Expression = "(ListingOfficeId@Equal@5)" }.Save();
+
+            var contacts = ann.GetListingContacts();
+            Assert.Equal(new[] { "Ann|(ContactablePersons@Like@|" + ann.MemberId + "|)|True", "Pat|(ListingOfficeId@Equal@5)|False" },
+                contacts.Select(c => c.FirstName + "|" + c.Expression + "|" + c.IsMember));
+        }
+
+        [Fact]
         public void PocItemDeletedWithItsContactablePersonTakesThePersonAlong()
         {
             var poc = new Poc { SiteId = 1321 };
