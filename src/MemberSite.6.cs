@@ -14,8 +14,9 @@ namespace ralmeVio.Data.Entities
         /// </summary>
         public List<ListingPoc> GetListingContacts()
         {
+            int siteId = SiteId;
             List<ListingPoc> retVal = new List<ListingPoc>();
-            var poc = Poc.GetPocBySiteId(this.SiteId);
+            var poc = Poc.GetPocBySiteId(siteId);
             // Exclusive flags sort ascending, so non-exclusive items (false) come first, then by
             // weight. This order decides which overwrite expressions run before which additions
             // below.
@@ -24,12 +25,12 @@ namespace ralmeVio.Data.Entities
                 new DataCore.OrderByStruct("IsExclusive", DataCore.OrderDirection.Ascending),
                 new DataCore.OrderByStruct("Weight", DataCore.OrderDirection.Ascending)
             };
-            var pocItems = PocItem.ListForSiteId(this.SiteId, pocItemSort);
+            var pocItems = PocItem.ListForSiteId(siteId, pocItemSort);
             // Loaded once for the whole site and reused by the agent, member and hand-picked
             // sections. Entries are keyed by PersonId and later compared to ContactablePersonId,
             // so this grouping holds only when those ids coincide.
             var emails = (from e in PersonEmail.AllPersonEmails()
-                          where e.Person.SiteId == this.SiteId
+                          where e.Person.SiteId == siteId
                           select new
                           {
                               ContactablePersonId = e.PersonId,
@@ -38,7 +39,7 @@ namespace ralmeVio.Data.Entities
                               ShowOnline = e.Email.ShowOnline
                           }).ToList();
             var phones = (from p in PersonPhone.All()
-                          where p.Person.SiteId == this.SiteId
+                          where p.Person.SiteId == siteId
                           select new
                           {
                               ContactablePersonId = p.PersonId,
@@ -54,11 +55,11 @@ namespace ralmeVio.Data.Entities
                 Factory factory = new Factory();
 
                 IQueryable<MemberSite> mss = (from memberSite in factory.FactoryContext.MemberSites
-                                              where memberSite.SiteId == SiteId
+                                              where memberSite.SiteId == siteId
                                               select memberSite);
 
                 IQueryable<ContactablePerson> cps = (from contactablePerson in factory.FactoryContext.ContactablePersons
-                                                     where contactablePerson.SiteId == SiteId
+                                                     where contactablePerson.SiteId == siteId
                                                      select contactablePerson);
 
                 // Agents are joined to their contact record on PersonId, so a member with no
@@ -150,7 +151,7 @@ namespace ralmeVio.Data.Entities
                     // Distinct collapses offices shared by several members, so each office's
                     // emails are fetched once rather than once per member.
                     var officeEmails = (from ms in factory.FactoryContext.MemberSites
-                                        where ms.SiteId == this.SiteId
+                                        where ms.SiteId == siteId
                                         select ms.Member.Office).Distinct()
                                         .SelectMany(ms => ms.OfficeEmails,
                                         (ms, ss) => new
@@ -162,7 +163,7 @@ namespace ralmeVio.Data.Entities
                                         }).ToList();
 
                     var officePhones = (from ms in factory.FactoryContext.MemberSites
-                                        where ms.SiteId == this.SiteId
+                                        where ms.SiteId == siteId
                                         select ms.Member.Office).Distinct()
                                         .SelectMany(ms => ms.OfficePhones,
                                         (ms, op) => new
@@ -196,7 +197,7 @@ namespace ralmeVio.Data.Entities
 
                     retVal.AddRange(officesAndExpressions);
 
-                    // Unlike the agent block above, this query is not limited to this.SiteId. It
+                    // Unlike the agent block above, this query is not limited to siteId. It
                     // takes every member whose own SiteId equals the member-site's SiteId, across
                     // all sites.
                     IQueryable<MemberSite> mmss = (from mss in factory.FactoryContext.MemberSites
@@ -240,7 +241,7 @@ namespace ralmeVio.Data.Entities
 
                     peoplePlusEmails.ForEach(lp =>
                     {
-                        // Emails and phones were loaded only for persons on this.SiteId, so
+                        // Emails and phones were loaded only for persons on siteId, so
                         // members from other sites get empty lists here.
                         lp.Emails = (from e in emails
                                      where e.ContactablePersonId == lp.ContactablePersonId
@@ -267,7 +268,7 @@ namespace ralmeVio.Data.Entities
 
             // Uses the same sort as pocItems so the projection and the loop walk the same item
             // set.
-            IQueryable<PocItem> pocs = PocItem.QueryableForSiteId(SiteId, pocItemSort);
+            IQueryable<PocItem> pocs = PocItem.QueryableForSiteId(siteId, pocItemSort);
 
             IQueryable<ListingPoc> pis = (from pi in pocs
                                           select new ListingPoc

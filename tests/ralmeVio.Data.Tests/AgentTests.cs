@@ -135,10 +135,10 @@ namespace ralmeVio.Data.Tests
         [Fact]
         public void ListingContactsAreTheSitesAgentsThenItsHandPickedItems()
         {
-            var poc = new Poc { SiteId = 1330, UseAgents = true };
+            var poc = new Poc { SiteId = 1325, UseAgents = true };
             poc.Save();
-            var ann = Agent(1330, "Ann", "Lee");
-            var picked = new ContactablePerson { SiteId = 1330, Person = new Person { FirstName = "Pat", LastName = "Kim" } };
+            var ann = Agent(1325, "Ann", "Lee");
+            var picked = new ContactablePerson { SiteId = 1325, Person = new Person { FirstName = "Pat", LastName = "Kim" } };
             picked.Save();
             new PocItem { Name = "Pat", Weight = 1, IsExclusive = false, PocId = poc.Id, ContactablePersonId = picked.Id, Expression = "(ListingOfficeId@Equal@5)" }.Save();
 
