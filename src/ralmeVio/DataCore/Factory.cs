@@ -31,16 +31,21 @@ namespace ralmeVio.DataCore
 
         private static TContext Context
         {
+            get { return Stored ?? (Stored = CreateContext()); }
+        }
+
+        /// <summary>The context kept for this web request, else for this thread.</summary>
+        private static TContext Stored
+        {
             get
             {
                 HttpContext http = HttpContext.Current;
-                TContext context = http != null ? (TContext)http.Items[ItemsKey] : threadContext;
-                if (context == null)
-                {
-                    context = CreateContext();
-                    if (http != null) http.Items[ItemsKey] = context; else threadContext = context;
-                }
-                return context;
+                return http != null ? (TContext)http.Items[ItemsKey] : threadContext;
+            }
+            set
+            {
+                HttpContext http = HttpContext.Current;
+                if (http != null) http.Items[ItemsKey] = value; else threadContext = value;
             }
         }
 
@@ -60,9 +65,8 @@ namespace ralmeVio.DataCore
 
         public void Dispose()
         {
-            HttpContext http = HttpContext.Current;
-            TContext context = http != null ? (TContext)http.Items[ItemsKey] : threadContext;
-            if (http != null) http.Items.Remove(ItemsKey); else threadContext = null;
+            TContext context = Stored;
+            Stored = null;
             if (context != null)
             {
                 context.Dispose();
@@ -135,21 +139,7 @@ namespace ralmeVio.DataCore
         {
             ParameterExpression entity = Expression.Parameter(typeof(T), "e");
             MemberExpression member = Expression.PropertyOrField(entity, property);
-            return Expression.Lambda<Func<T, bool>>(Expression.Equal(member, Expression.Constant(ConvertTo(value, member.Type), member.Type)), entity);
-        }
-
-        private static object ConvertTo(object value, Type type)
-        {
-            Type target = Nullable.GetUnderlyingType(type) ?? type;
-            if (value == null || target.IsInstanceOfType(value))
-            {
-                return value;
-            }
-            if (target.IsEnum)
-            {
-                return value is string ? Enum.Parse(target, (string)value, true) : Enum.ToObject(target, value);
-            }
-            return Convert.ChangeType(value, target, System.Globalization.CultureInfo.InvariantCulture);
+            return Expression.Lambda<Func<T, bool>>(Expression.Equal(member, Expression.Constant(QueryExtensions.ConvertTo(value, member.Type), member.Type)), entity);
         }
     }
 }

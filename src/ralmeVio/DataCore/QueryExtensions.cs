@@ -24,17 +24,23 @@ namespace ralmeVio.DataCore
             if (operand == Operand.Like)
                 return Expression.Call(member.Type == typeof(string) ? member : Expression.Call(member, "ToString", null),
                     "Contains", null, Expression.Constant(Convert.ToString(value, CultureInfo.InvariantCulture)));
-            var type = Nullable.GetUnderlyingType(member.Type) ?? member.Type;
-            if (value != null && !type.IsInstanceOfType(value))
-                value = type.IsEnum ? (value is string ? Enum.Parse(type, (string)value, true) : Enum.ToObject(type, value))
-                    : Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
-            var constant = Expression.Constant(value, member.Type);
+            var constant = Expression.Constant(ConvertTo(value, member.Type), member.Type);
             switch (operand)
             {
                 case Operand.GreaterThanOrEqualTo: return Expression.GreaterThanOrEqual(member, constant);
                 case Operand.LessThanOrEqualTo: return Expression.LessThanOrEqual(member, constant);
                 default: return Expression.Equal(member, constant);
             }
+        }
+
+        /// <summary>value as the type (or its underlying type when nullable): enums by name or number, else Convert.ChangeType.</summary>
+        internal static object ConvertTo(object value, Type type)
+        {
+            type = Nullable.GetUnderlyingType(type) ?? type;
+            if (value == null || type.IsInstanceOfType(value))
+                return value;
+            return type.IsEnum ? (value is string ? Enum.Parse(type, (string)value, true) : Enum.ToObject(type, value))
+                : Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
         }
 
         static Expression Member(Expression instance, string path)
