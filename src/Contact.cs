@@ -1189,18 +1189,7 @@ namespace ralmeVio.Data.Entities
                 contactsList = contactsList.Where(contact => contact.MemberSite.MemberId == managingAgentId);
             }
 
-            int rowsHit = contactsList.Count();
-
-            var result2 = contactsList.Join(factory.FactoryContext.Persons,
-                                                    c => c.PersonId,
-                                                    p => p.Id,
-                                                    (c, p) => new { ManagingAgent = factory.FactoryContext.ContactManagingAgent(c.Id), Contact = c, Id = c.Id, ContactFullName = p.FirstName + " " + p.LastName, ContactPhoneNumberPhoneLocalNumber = factory.FactoryContext.ContactPhone(c.Id), ContactEmailEmailEmailAddres = factory.FactoryContext.ContactEmail(c.Id), MemberId = factory.FactoryContext.ContactMemberId(c.Id), HasNewActivities = factory.FactoryContext.ContactHasNewActivities(c.Id), MemberSiteId = c.MemberSiteId, LastActivityDate = factory.FactoryContext.ContactLastActivityDate(c.Id), LastActivityName = Enum.GetName(typeof(ContactActivityType), factory.FactoryContext.ContactLastActivityType(c.Id)), ActivityCount = factory.FactoryContext.ContactActivitiesCount(c.Id), Active = c.Active.HasValue ? c.Active.Value : true })
-                                                    .Skip(fromRow)
-                                                    .Take(pageSize).ToList();
-            
-            CustomDataSource ds = new CustomDataSource(result2, rowsHit);
-
-            return ds;
+            return Search(factory, contactsList, fromRow, pageSize);
         }
 
         private static DateTime? LastActivityDate(String from)
