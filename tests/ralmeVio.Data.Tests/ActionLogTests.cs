@@ -29,5 +29,27 @@ namespace ralmeVio.Data.Tests
                 Assert.DoesNotContain(trace.Lines, l => l.StartsWith("ActionLog"));
             }
         }
+
+        [Fact]
+        public void EntriesHandedOverAfterTheLastSubmitAreWrittenAtDisposeAndAFailedSubmitDropsItsOwn()
+        {
+            using (var trace = new TraceCapture())
+            {
+                var office = new Office { OfficeName = "Harbor", OfficeCorporateName = "Harbor Inc" };
+                Office.SaveOrUpdate(office);
+                office.OfficeName = "Harbor Point";
+                Office.SaveOrUpdate(office);
+                Assert.DoesNotContain(trace.Lines, l => l.Contains("'Harbor' -> 'Harbor Point'"));
+                new Factory().Dispose();
+                Assert.Contains("ActionLog Update Office " + office.Id + " OfficeName: 'Harbor' -> 'Harbor Point'", trace.Lines);
+
+                trace.Lines.Clear();
+                new GenericActionLog().AddLog("Listing Deleted", 43, null, ActionType.Delete);
+                new Factory().FactoryContext.GetTable<Campaign>().InsertOnSubmit(new Campaign());
+                Assert.ThrowsAny<System.Exception>(() => Factory.SubmitChanges());
+                new Factory().Dispose();
+                Assert.DoesNotContain(trace.Lines, l => l.StartsWith("ActionLog"));
+            }
+        }
     }
 }

@@ -13,8 +13,9 @@ namespace ralmeVio.DataCore
     /// <summary>
     /// Hands out the data context of the current unit of work: every Factory of one web request,
     /// or else of one thread, shares one TContext, so queries of two Factory objects can be joined
-    /// and one SubmitChanges writes what all of them queued. Dispose disposes and forgets it; the
-    /// next Factory makes a new one. Where appSettings "syriVo_RETSProvider" names an ADO.NET
+    /// and one SubmitChanges writes what all of them queued. Dispose ends the unit of work: it
+    /// disposes and forgets the context, and writes the action logs still pending; the next Factory
+    /// makes a new one. Where appSettings "syriVo_RETSProvider" names an ADO.NET
     /// provider registered in the config file, the context's connection is made through it, with
     /// the same connection string.
     /// </summary>
@@ -71,13 +72,24 @@ namespace ralmeVio.DataCore
             {
                 context.Dispose();
             }
-            ActionLogTransaction.Current.Clear();
+            ActionLogTransaction.Current.Write();
         }
 
-        /// <summary>Submits the shared context, then writes the pending action logs. Throws on failure.</summary>
+        /// <summary>
+        /// Submits the shared context, then writes the pending action logs. Throws on failure, and
+        /// then drops the pending logs, since they tell of changes that were not stored.
+        /// </summary>
         public static bool SubmitChanges()
         {
-            Context.SubmitChanges();
+            try
+            {
+                Context.SubmitChanges();
+            }
+            catch
+            {
+                ActionLogTransaction.Current.Clear();
+                throw;
+            }
             ActionLogTransaction.Current.Write();
             return true;
         }

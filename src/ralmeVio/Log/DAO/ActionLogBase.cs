@@ -7,7 +7,8 @@ namespace ralmeVio.Log.DAO
     /// Audit trail of an entity. A setter opens an entry with AddActionLog before its field changes
     /// and commits it with CommitActionLog afterwards; an entry never committed is dropped.
     /// AddLogsToCurrentTransaction hands the committed entries, stamped with the row key given to
-    /// SetObjectId, to the current unit of work, which writes them when the data is submitted.
+    /// SetObjectId, to the current unit of work, which writes them at its next SubmitChanges or,
+    /// handed over after the last one, when the unit of work ends (Factory.Dispose).
     /// </summary>
     public class ActionLogBase
     {
@@ -46,7 +47,7 @@ namespace ralmeVio.Log.DAO
 
         /// <summary>
         /// This does not submit anything: the entries go out with the next SubmitChanges of the
-        /// unit of work. Entries still open are dropped.
+        /// unit of work, or at its end. Entries still open are dropped.
         /// </summary>
         protected void AddLogsToCurrentTransaction()
         {

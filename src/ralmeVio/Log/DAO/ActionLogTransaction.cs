@@ -24,7 +24,8 @@ namespace ralmeVio.Log.DAO
     /// <summary>
     /// The unit of work of the action logs: one per web request, else one per thread, like the
     /// data context they belong to. No log table is mapped in the data context, so Write sends the
-    /// entries to System.Diagnostics.Trace, one line each.
+    /// entries to System.Diagnostics.Trace, one line each: after each SubmitChanges and at the end of
+    /// the unit of work (Factory.Dispose). A SubmitChanges that throws clears them.
     /// </summary>
     public class ActionLogTransaction
     {
