@@ -312,7 +312,7 @@ namespace ralmeVio.Data.Entities
             {
                 // Only the street part of the expression is kept, because the other boolean parts
                 // upset the grammar parser.
-                searchStreetName = defaultExpression.ToTreeFromInfix().StreetNameSearch();//get rid of state and other bool parts which cause issues in grammar parser
+                searchStreetName = defaultExpression.ToTreeFromInfix()?.StreetNameSearch();//get rid of state and other bool parts which cause issues in grammar parser
             }
             if (null != searchCriteria)
             {

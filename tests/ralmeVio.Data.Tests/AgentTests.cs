@@ -10,14 +10,14 @@ namespace ralmeVio.Data.Tests
     {
         // An agent of a site: its person's contactable record on the site, then the member and its
         // MemberSite row, saved through the library's own Save methods.
-        static MemberSite Agent(int siteId, string first, string last, Office office = null, bool onDirectory = true, string email = null, string mediaUrl = null, string cell = null)
+        static MemberSite Agent(int siteId, string first, string last, Office office = null, bool onDirectory = true, string email = null, string mediaUrl = null, string cell = null, string mlsKey = null)
         {
             var cp = new ContactablePerson { SiteId = siteId, Person = new Person { FirstName = first, LastName = last } };
             if (email != null) cp.PersonEmails.Add(new PersonEmail { Email = new Email { EmailAddres = email, EmailType = EmailType.Office, ShowOnline = true } });
             if (cell != null) cp.PersonPhones.Add(new PersonPhone { Phone = new Phone { LocalNumber = cell, PhoneType = PhoneType.Cell, ShowOnline = true } });
             if (mediaUrl != null) cp.Media = new Media { MediaUrl = mediaUrl };
             cp.Save();
-            var ms = new MemberSite { SiteId = siteId, ShowOnAgentDirectory = onDirectory, ShowOnAgentSoldTab = false, HasAgentSubsite = false, Member = new Member { Person = cp.Person, Office = office } };
+            var ms = new MemberSite { SiteId = siteId, ShowOnAgentDirectory = onDirectory, ShowOnAgentSoldTab = false, HasAgentSubsite = false, Member = new Member { Person = cp.Person, Office = office, MLSKey = mlsKey } };
             MemberSite.SaveMemberSiteForGenerator(ms);
             return ms;
         }
@@ -138,12 +138,15 @@ namespace ralmeVio.Data.Tests
             var poc = new Poc { SiteId = 1325, UseAgents = true };
             poc.Save();
             var ann = Agent(1325, "Ann", "Lee");
+            Agent(1325, "Bo", "Ray", mlsKey: "MLS-H7");
+            var cy = Agent(1325, "Cy", "Fox", mlsKey: "X-2");
             var picked = new ContactablePerson { SiteId = 1325, Person = new Person { FirstName = "Pat", LastName = "Kim" } };
             picked.Save();
-            new PocItem { Name = "Pat", Weight = 1, IsExclusive = false, PocId = poc.Id, ContactablePersonId = picked.Id, Expression = "(ListingOfficeId@Equal@5)" }.Save();
+            new PocItem { Name = "Pat", Weight = 1, IsExclusive = false, PocId = poc.Id, ContactablePersonId = picked.Id, Expression = "(ListingOfficeId@Equal@5)", OverwriteExpression = "(MlsKey@Like@MLS-H)" }.Save();
 
+            // The overwrite takes out the agent whose MLS key is like it; Ann has none, so it matches no Like.
             var contacts = ann.GetListingContacts();
-            Assert.Equal(new[] { "Ann|(ContactablePersons@Like@|" + ann.MemberId + "|)|True", "Pat|(ListingOfficeId@Equal@5)|False" },
+            Assert.Equal(new[] { "Ann|(ContactablePersons@Like@|" + ann.MemberId + "|)|True", "Cy|(ContactablePersons@Like@|" + cy.MemberId + "|)|True", "Pat|(ListingOfficeId@Equal@5)|False" },
                 contacts.Select(c => c.FirstName + "|" + c.Expression + "|" + c.IsMember));
         }
 

@@ -61,6 +61,9 @@ namespace ralmeVio.Data.Tests
 
             var featured = Listing.ListFeaturedListings(2, 1001, "(AuxCity@Equal@Rye)").Cast<SearchResultsModel>();
             Assert.Equal(new[] { "a2", "a4" }, featured.Select(r => r.ListingListingName));
+            Func<string, IEnumerable<string>> names = expression => ((List<SearchResultsModel>)Listing.ListSearchResults(null, expression, ByPriceDesc, 0, 10, 1001).DataSource).Select(r => r.ListingListingName);
+            Assert.Equal(new[] { "a2", "a4", "a1", "a3" }, names("(AuxCity@Equal@)"));
+            Assert.Equal(names(null), names("(AuxCity@Equal@)"));
             var listed = Listing.List(new List<Criteria> { Beds(2) }, null, null, 1001, "ListingPricingListPrice ASC");
             Assert.Equal(new[] { "a1", "a4", "a2" }, listed.Select(l => l.ListingName));
         }

@@ -14,7 +14,8 @@ namespace ralmeVio.DataCore
     {
         /// <summary>
         /// "path operand value" on the parameter: path is dotted ("Property.Address.City"), value
-        /// is converted to the member's type; Like tests that the member's text contains it.
+        /// is converted to the member's type; Like tests that the member's text contains it, and a
+        /// null text matches no Like, as in SQL.
         /// </summary>
         public static Expression MakeExpression(this ParameterExpression pe, string path, Operand operand, object value, Type valueType, Type entityType)
         {
@@ -22,8 +23,11 @@ namespace ralmeVio.DataCore
             if (value is string)
                 value = ((string)value).Replace("#arond#", "@");
             if (operand == Operand.Like)
-                return Expression.Call(member.Type == typeof(string) ? member : Expression.Call(member, "ToString", null),
-                    "Contains", null, Expression.Constant(Convert.ToString(value, CultureInfo.InvariantCulture)));
+            {
+                var text = member.Type == typeof(string) ? member : Expression.Call(member, "ToString", null);
+                return Expression.AndAlso(Expression.NotEqual(text, Expression.Constant(null, typeof(string))),
+                    Expression.Call(text, "Contains", null, Expression.Constant(Convert.ToString(value, CultureInfo.InvariantCulture))));
+            }
             var constant = Expression.Constant(ConvertTo(value, member.Type), member.Type);
             switch (operand)
             {
