@@ -284,7 +284,8 @@ namespace ralmeVio.Data.Entities
                     #region new model
                     var factoryMem = new ralmeVio.Data.Entities.Factory();
                     // Only directory-visible rows are read, so IsActive below is always true.
-                    // ToList finishes the database work before the objects are built.
+                    // ToList runs the query before the objects are built; the card's picture,
+                    // e-mails and phones (this site's ContactablePerson) load as they are read.
                     var memberSites = factoryMem.FactoryContext.MemberSites
                         .Where(ms => ms.SiteId == siteId && ms.ShowOnAgentDirectory)
                         .Select(ms => new {
@@ -294,6 +295,12 @@ namespace ralmeVio.Data.Entities
                             ms.Member.Office.OfficeName,
                             AgentId = ms.Member.Id,
                             ms.ShowOnAgentDirectory,
+                            ms.Member.MLSKey,
+                            ms.Member.OfficeId,
+                            ms.Member.Office.BranchMLSCode,
+                            ms.Website,
+                            OfficeAddress = ms.Member.Office.OfficeAddresses.Where(oa => oa.Address.AddressCategory == AddressType.Physical).Select(oa => oa.Address).FirstOrDefault(),
+                            Card = ms.Member.Person.ContactablePerson.FirstOrDefault(cp => cp.SiteId == siteId),
                         }).ToList();
 
                     List<ContactAgent> cAgents2 = new List<ContactAgent>();
@@ -310,6 +317,19 @@ namespace ralmeVio.Data.Entities
                         ca.LastName = ms.LastName ?? "";
                         ca.OfficeName = ms.OfficeName ?? "";
                         ca.IsActive = ms.ShowOnAgentDirectory;
+                        ca.MlsKey = ms.MLSKey;
+                        ca.OfficeId = ms.OfficeId ?? 0;
+                        ca.BranchMLSCode = ms.BranchMLSCode;
+                        ca.Website = ms.Website;
+                        if (ms.Card != null)
+                        {
+                            ca.MediaUrl = ms.Card.Media?.MediaUrl;
+                            ca.Emails = ms.Card.PersonEmails.Select(pe => new AgentEmail { EmailAddress = pe.Email.EmailAddres, EmailType = pe.Email.EmailType, ShowOnline = pe.Email.ShowOnline }).ToList();
+                            ca.Phones = ms.Card.PersonPhones.Select(pp => new AgentPhone { PhoneNumber = pp.Phone.LocalNumber, PhoneType = pp.Phone.PhoneType, ShowOnline = pp.Phone.ShowOnline }).ToList();
+                        }
+                        if (ms.OfficeAddress != null)
+                            ca.OfficeAddress = new OfficeAddressModel { OfficeId = ca.OfficeId, StreetNumber = ms.OfficeAddress.StreetNumber, StreetPrefix = ms.OfficeAddress.StreetDirPrefix, StreetName = ms.OfficeAddress.StreetName, StreetSuffix = ms.OfficeAddress.StreetSuffix,
+                                City = ms.OfficeAddress.City, County = ms.OfficeAddress.County, StateOrProvince = ms.OfficeAddress.StateOrProvince, Zip = ms.OfficeAddress.Zip, Country = ms.OfficeAddress.Country };
 
                         cAgents2.Add(ca);
                     }

@@ -32,14 +32,22 @@ namespace ralmeVio.Data.Tests
         [Fact]
         public void XpressDocsSignInIsTheLoggedAgentsCardOrEmpty()
         {
-            var ann = Agent(1300, "Ann", "Lee", NewOffice("Main Office"));
+            var office = new Office { OfficeName = "Main Office", BranchMLSCode = "BR-7" };
+            office.OfficeAddresses.Add(new OfficeAddress { Address = new Address { StreetNumber = "12", StreetDirPrefix = "N", StreetName = "Water", StreetSuffix = "St", City = "Brooklyn", StateOrProvince = "NY", Zip = "11201", AddressCategory = AddressType.Physical } });
+            Office.SaveOrUpdate(office);
+            var ann = Agent(1300, "Ann", "Lee", office, email: "ann@x.com", mediaUrl: "ann.jpg", cell: "555-1", mlsKey: "MLS-9");
+            var annCard = new Factory().FactoryContext.ContactablePersons.Single(cp => cp.SiteId == 1300 && cp.Person.FirstName == "Ann");
+            annCard.PersonPhones.Add(new PersonPhone { Phone = new Phone { LocalNumber = "555-2", PhoneType = PhoneType.Office1, ShowOnline = true } });
+            annCard.PersonPhones.Add(new PersonPhone { Phone = new Phone { LocalNumber = "555-3", PhoneType = PhoneType.Fax, ShowOnline = true } });
+            annCard.Save();
             var hidden = Agent(1300, "Bob", "Ray", onDirectory: false);
             MemberUser.SaveChanges(0, ann.MemberId, 1300, 501);
             MemberUser.SaveChanges(0, hidden.MemberId, 1300, 502);
 
             var signIn = MemberSite.GetXpressDocsSignIn(1300, 501, "Acme");
-            Assert.Equal(new[] { "Acme", "Agent", "Ann", "Lee", "Main Office", "", "" },
-                new[] { signIn.company, signIn.usertype, signIn.firstname, signIn.lastname, signIn.officename, signIn.officeid, signIn.officeaddress1 });
+            Assert.Equal(new[] { "Acme", "Agent", "Ann", "Lee", "Main Office", "MLS-9", "BR-7", "ann@x.com", "555-1", "555-2", "555-3", "12 N Water St", "Brooklyn", "NY", "11201", "ann.jpg" },
+                new[] { signIn.company, signIn.usertype, signIn.firstname, signIn.lastname, signIn.officename, signIn.userid, signIn.officeid, signIn.email, signIn.directphone, signIn.officephone, signIn.fax,
+                    signIn.officeaddress1, signIn.officecity, signIn.officestate, signIn.officezip, signIn.headshot_url });
             Assert.Null(MemberSite.GetXpressDocsSignIn(1300, 502, "Acme").firstname);
             Assert.Null(MemberSite.GetXpressDocsSignIn(1300, 503, "Acme").company);
         }
