@@ -23,9 +23,9 @@ namespace ralmeVio.Data.Entities
                     //Current day appt are in Today view...
                     if (criteria.ObjectKey.QSValue.Equals("AllTodayScheduledAppointments") && !criteriaMatched)
                     {
-                        // Equality with midnight matches only StartDate values stored without a
-                        // time part. A null IsScheduled fails the true test.
-                        query = query.Where(q => q.StartDate == System.DateTime.Now.Date && q.IsScheduled == true);
+                        // The window runs from today's midnight up to tomorrow's midnight, so any
+                        // time of day matches. A null IsScheduled fails the true test.
+                        query = query.Where(q => q.StartDate >= System.DateTime.Now.Date && q.StartDate < System.DateTime.Now.Date.AddDays(1) && q.IsScheduled == true);
                         criteriaMatched = true;
                     }
 
