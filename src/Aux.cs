@@ -1063,12 +1063,13 @@ namespace ralmeVio.Data.Entities
                 caching.RemoveFromCache(cacheKey);
             }
         }
-        // Adds this row's logs to the current transaction, then calls Save on the parent.
+        // Adds this row's logs to the current transaction, then calls Save on the parent, if any.
         internal void Save()
         {
             SetObjectId(this.Id);
             this.AddLogsToCurrentTransaction();
-            this.Parent.Save();
+            if (this.Parent != null)
+                this.Parent.Save();
         }
 
         // Except also removes duplicates. Global names {A, B, B, C} with site names {B} give {A,
