@@ -1579,6 +1579,7 @@ namespace ralmeVio.Data.Entities
                                                                                     factory.FactoryContext.ContactEmail(c.Id)
                                                                                     ))
                                                 .Distinct()
+                                                .Skip(fromRow)
                                                 .Take(pageSize).ToList();
 
             return result;
@@ -1833,7 +1834,7 @@ namespace ralmeVio.Data.Entities
         {
             get
             {
-                PersonPhone phone = this.Person.ContactablePerson.FirstOrDefault().PersonPhones.FirstOrDefault();
+                PersonPhone phone = this.Person.ContactablePerson.FirstOrDefault()?.PersonPhones.FirstOrDefault();
                 
                 if (phone != null)
                     return phone;
@@ -1853,8 +1854,8 @@ namespace ralmeVio.Data.Entities
         {
             get
             {
-                List<PersonPhone> phones = this.Person.ContactablePerson.FirstOrDefault().PersonPhones.ToList();
-                if (phones == null)
+                List<PersonPhone> phones = this.Person.ContactablePerson.FirstOrDefault()?.PersonPhones.ToList();
+                if (phones == null || phones.Count == 0)
                 {
                     phones = new List<PersonPhone>();
                     var personPhone = new PersonPhone { Phone = new Phone { LocalNumber = "" }, Person = this.Person.ContactablePerson.Select(cp => cp).Take(1).SingleOrDefault() ?? new ContactablePerson { Person = this.Person, SiteId = this.SiteId.Value } };
@@ -1869,8 +1870,8 @@ namespace ralmeVio.Data.Entities
         {
             get
             {
-                List<PersonEmail> emails = this.Person.ContactablePerson.FirstOrDefault().PersonEmails.ToList();
-                if (emails == null)
+                List<PersonEmail> emails = this.Person.ContactablePerson.FirstOrDefault()?.PersonEmails.ToList();
+                if (emails == null || emails.Count == 0)
                 {
                     emails = new List<PersonEmail>();
                     emails.Add(new PersonEmail { Email = new Email { EmailAddres = "" }, Person = this.Person.ContactablePerson.Select(cp => cp).Take(1).SingleOrDefault() ?? new ContactablePerson { Person = this.Person, SiteId = this.SiteId.Value } });
@@ -2147,7 +2148,7 @@ namespace ralmeVio.Data.Entities
                          where ca.Contact.SiteId.Equals(siteId) && ca.ActivityType == ContactActivityType.AgentSendEmail
                          select ca;
 
-            return result.Take(10).OrderBy(ca => ca.ActivityDate);
+            return result.OrderByDescending(ca => ca.ActivityDate).Take(10).OrderBy(ca => ca.ActivityDate);
         }
 
         /// <summary>
