@@ -47,7 +47,7 @@ namespace ralmeVio.Data.Entities {
                if (criteria.ObjectKey.DBObject.Equals("Contact.Phone")) {
                   if (!add) {
                      if (criteria.Value != null) {
-                        q=q.Where(c=> c.MemberSite.Member.Person.ContactablePerson.Any(cp=>cp.PersonPhones.Where(pp=>pp.Phone.LocalNumber.Contains(criteria.Value.ToString())).Any()));
+                        q=q.Where(c=> c.Person.ContactablePerson.Any(cp=>cp.PersonPhones.Where(pp=>pp.Phone.LocalNumber.Contains(criteria.Value.ToString())).Any()));
                         add = true;
                      }
                   }
@@ -187,6 +187,7 @@ namespace ralmeVio.Data.Entities {
       /// <param name="orderBy">Order structures in order of required ordering</param>
       public static IQueryable<T> AddContactOrder<T>(this IQueryable<T> queryable, List<OrderByStruct> orderBy) where T : Contact {
          var q = queryable;
+         var ordered = false;
          if (orderBy != null) {
             foreach (var order in orderBy) {
                var add = false;
@@ -200,10 +201,10 @@ namespace ralmeVio.Data.Entities {
                            // an ascending sort. The descending branch uses "aaaaaa" to keep them
                            // last as well. The key is the first email found, with no ordering
                            // among a contact's emails.
-                           q = q.OrderBy(c => c.Person.ContactablePerson.SelectMany(cp => cp.PersonEmails).Select(pe => pe.Email.EmailAddres).FirstOrDefault() ?? "zzzzzz");
+                           q = OrderByKey(q, c => c.Person.ContactablePerson.SelectMany(cp => cp.PersonEmails).Select(pe => pe.Email.EmailAddres).FirstOrDefault() ?? "zzzzzz", false, ordered);
                         }
                         else {
-                           q = q.OrderByDescending(c => c.Person.ContactablePerson.SelectMany(cp => cp.PersonEmails).Select(pe => pe.Email.EmailAddres).FirstOrDefault() ?? "aaaaaa");
+                           q = OrderByKey(q, c => c.Person.ContactablePerson.SelectMany(cp => cp.PersonEmails).Select(pe => pe.Email.EmailAddres).FirstOrDefault() ?? "aaaaaa", true, ordered);
                         }
                         add = true;
                      }
@@ -215,10 +216,10 @@ namespace ralmeVio.Data.Entities {
                         if (order.Direction.Equals(OrderDirection.ASC)) {
                            // Null and empty names are treated alike and pushed to the end by the
                            // sentinel string.
-                           q = q.OrderBy(c => ((c.Person.FirstName ?? "") == "" ? "zzzzzz" : c.Person.FirstName));
+                           q = OrderByKey(q, c => ((c.Person.FirstName ?? "") == "" ? "zzzzzz" : c.Person.FirstName), false, ordered);
                         }
                         else {
-                           q = q.OrderByDescending(c => ((c.Person.FirstName ?? "") == "" ? "aaaaaaa" : c.Person.FirstName));
+                           q = OrderByKey(q, c => ((c.Person.FirstName ?? "") == "" ? "aaaaaaa" : c.Person.FirstName), true, ordered);
                         }
                         add = true;
                      }
@@ -228,10 +229,10 @@ namespace ralmeVio.Data.Entities {
                   if (order.FieldName.Equals("LastName")) {
                      if (!add) {
                         if (order.Direction.Equals(OrderDirection.ASC)) {
-                           q = q.OrderBy(c => ((c.Person.LastName ?? "") == "" ? "zzzzzz" : c.Person.LastName));
+                           q = OrderByKey(q, c => ((c.Person.LastName ?? "") == "" ? "zzzzzz" : c.Person.LastName), false, ordered);
                         }
                         else {
-                           q = q.OrderByDescending(c => ((c.Person.LastName ?? "") == "" ? "aaaaaaa" : c.Person.LastName));
+                           q = OrderByKey(q, c => ((c.Person.LastName ?? "") == "" ? "aaaaaaa" : c.Person.LastName), true, ordered);
                         }
                         add = true;
                      }
@@ -243,10 +244,10 @@ namespace ralmeVio.Data.Entities {
                         if (order.Direction.Equals(OrderDirection.ASC)) {
                            // The key is "First Last" of the managing member. Contacts without a
                            // MemberSiteId sort last.
-                           q = q.OrderBy(c => (!c.MemberSiteId.HasValue ? "zzzzzz" : (c.MemberSite.Member.Person.FirstName ?? "") + " " + (c.MemberSite.Member.Person.LastName ?? "")));
+                           q = OrderByKey(q, c => (!c.MemberSiteId.HasValue ? "zzzzzz" : (c.MemberSite.Member.Person.FirstName ?? "") + " " + (c.MemberSite.Member.Person.LastName ?? "")), false, ordered);
                         }
                         else {
-                           q = q.OrderByDescending(c => (!c.MemberSiteId.HasValue ? "aaaaaaa" : (c.MemberSite.Member.Person.FirstName ?? "") + " " + (c.MemberSite.Member.Person.LastName ?? "")));
+                           q = OrderByKey(q, c => (!c.MemberSiteId.HasValue ? "aaaaaaa" : (c.MemberSite.Member.Person.FirstName ?? "") + " " + (c.MemberSite.Member.Person.LastName ?? "")), true, ordered);
                         }
                         add = true;
                      }
@@ -258,10 +259,10 @@ namespace ralmeVio.Data.Entities {
                         if (order.Direction.Equals(OrderDirection.ASC)) {
                            // The key is the name of the lowest ActivityType among the contact's
                            // activities. Contacts with no activities sort last.
-                           q = q.OrderBy(c => c.ContactActivities.OrderBy(ca => ca.ActivityType).Select(ca => ca.ActivityType.ToString()).FirstOrDefault() ?? "zzzzzz");
+                           q = OrderByKey(q, c => c.ContactActivities.OrderBy(ca => ca.ActivityType).Select(ca => ca.ActivityType.ToString()).FirstOrDefault() ?? "zzzzzz", false, ordered);
                         }
                         else {
-                           q = q.OrderByDescending(c => c.ContactActivities.OrderBy(ca => ca.ActivityType).Select(ca => ca.ActivityType.ToString()).FirstOrDefault() ?? "aaaaaa");
+                           q = OrderByKey(q, c => c.ContactActivities.OrderBy(ca => ca.ActivityType).Select(ca => ca.ActivityType.ToString()).FirstOrDefault() ?? "aaaaaa", true, ordered);
                         }
                         add = true;
                      }
@@ -272,9 +273,18 @@ namespace ralmeVio.Data.Entities {
                   // AddOrder.
                   q = q.AddOrder(order);
                }
+               ordered |= !string.IsNullOrEmpty(order.FieldName);
             }
          }
          return q;
+      }
+
+      private static IQueryable<T> OrderByKey<T>(IQueryable<T> q, Expression<System.Func<T, string>> key, bool descending, bool thenBy) {
+         if (thenBy) {
+            var oq = (IOrderedQueryable<T>)q;
+            return descending ? oq.ThenByDescending(key) : oq.ThenBy(key);
+         }
+         return descending ? q.OrderByDescending(key) : q.OrderBy(key);
       }
    }
 }
