@@ -505,7 +505,7 @@ namespace ralmeVio.Data.Entities
 
 			// Only these columns are selected. The result is an anonymous-type list that is
 			// wrapped for display, not a list of tracked entities.
-			var result = search.Select(m => new { m.Id, m.SearchName, Active = m.Active.Value, m.SearchCriteria, m.SearchSource, m.SearchDate, m.ContactId, m.UserSiteSavedSearchId }).ToList();
+			var result = search.Select(m => new { m.Id, m.SearchName, Active = m.Active ?? false, m.SearchCriteria, m.SearchSource, m.SearchDate, m.ContactId, m.UserSiteSavedSearchId }).ToList();
 
             return new CustomDataSource(result, totalRows);
         }
