@@ -178,6 +178,14 @@ namespace ralmeVio.Data.Entities {
 				{
 					this.SendPropertyChanging();
 					this._Remark.Entity = value;
+					if ((value != null))
+					{
+						this._RemarkId = value.Id;
+					}
+					else
+					{
+						this._RemarkId = default(int);
+					}
 					this.SendPropertyChanged("Remark");
 				}
 			}
