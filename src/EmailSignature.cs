@@ -343,7 +343,7 @@ namespace ralmeVio.Data.Entities
             {
                 foreach (var emailSignature in GetEmailSignatures(this.MemberId, this.SiteId.Value))
                 {
-                    if (emailSignature!=this)
+                    if (emailSignature!=this && emailSignature.MemberId == this.MemberId)
                     {
                         emailSignature.IsDefault = false; 
                     }
