@@ -235,9 +235,9 @@ namespace ralmeVio.Data.Entities
 
         public static bool CanEditListing(int listingId, string defaultExpression, int siteId, int? parentSiteId = null)
         {
-            // This uses the same site scope as the searches, including the ShowOnline filter. A
-            // listing hidden online therefore reports as not editable.
-            IQueryable<Listing> query = IQueryableListing(new Factory(), null, defaultExpression, null, siteId, parentSiteId);
+            // This uses the same site scope as the searches, without the ShowOnline filter. A
+            // listing hidden online therefore still reports as editable.
+            IQueryable<Listing> query = IQueryableListing(new Factory(), null, defaultExpression, null, siteId, false, parentSiteId);
             return query.Where(c => c.Id == listingId).Any();
         }
 
@@ -438,8 +438,9 @@ namespace ralmeVio.Data.Entities
         public static IEnumerable GroupByTown(List<Criteria> searchCriteria, string defaultExpression, string linkUrl, int siteId, int? parentSiteId = null)
         {
             // Example: defaultExpression "x" gives "SearchCriteria-GroupByTown-" + the criteria
-            // key + "_DefaultExpression-x".
-            string CK = "SearchCriteria-GroupByTown-" + searchCriteria.CacheKey() + "_DefaultExpression-" + defaultExpression;
+            // key + "_DefaultExpression-x", followed by the site, parent site and link url parts.
+            string CK = "SearchCriteria-GroupByTown-" + searchCriteria.CacheKey() + "_DefaultExpression-" + defaultExpression
+                + "_SiteId-" + siteId + "_ParentSiteId-" + parentSiteId + "_LinkUrl-" + linkUrl;
 
             CacheUtil cu = new CacheUtil(StorageFile);
             IEnumerable dataSource = null;

@@ -105,7 +105,7 @@ namespace ralmeVio.Data.Tests
             Assert.Equal(new object[] { mid.Id, cheap.Id }, Listing.GetListingIds(Site(1104), 1104, true, "(ListingName@Equal@A-2)").Cast<object>().Select(r => Get(r, "ListingID")));
             Assert.True(Listing.CanEditListing(mid.Id, canEdit, 1104));
             Assert.False(Listing.CanEditListing(cheap.Id, canEdit, 1104));
-            Assert.False(Listing.CanEditListing(dear.Id, canEdit, 1104));
+            Assert.True(Listing.CanEditListing(dear.Id, canEdit, 1104));
             Assert.False(Listing.CanEditListing(mid.Id, canEdit, 1105));
         }
 
