@@ -30,7 +30,7 @@ namespace ralmeVio.Data.Entities
         #region TownSummary
         public static IList TownSummary(string towncriteria, List<Criteria> searchCriteria, string defaultExpression, int siteId, int? parentSiteId = null)
         {
-            string cacheKey = $@"SearchCriteria-TownSummary-{searchCriteria.CacheKey()}_DefaultExpression-{defaultExpression}";
+            string cacheKey = $@"SearchCriteria-TownSummary-{searchCriteria.CacheKey()}_DefaultExpression-{defaultExpression}_Town-{towncriteria}_Site-{siteId}_ParentSite-{parentSiteId}";
             CacheUtil cu = new CacheUtil(StorageFile);
 
             IList dataSource = null; // Initialize to null
@@ -43,7 +43,7 @@ namespace ralmeVio.Data.Entities
         #region GroupByMedia
         public static IEnumerable GroupByMedia(List<Criteria> searchCriteria, string defaultExpression, string linkUrl, int siteId, int? parentSiteId = null)
         {
-            string cacheKey = $@"SearchCriteria-GroupByMedia-{searchCriteria.CacheKey()}_DefaultExpression-{defaultExpression}";
+            string cacheKey = $@"SearchCriteria-GroupByMedia-{searchCriteria.CacheKey()}_DefaultExpression-{defaultExpression}_Link-{linkUrl}_Site-{siteId}_ParentSite-{parentSiteId}";
             CacheUtil cu = new CacheUtil(StorageFile);
             var summary = cu.GetFromCache<ArrayList>(cacheKey, () => SearchGridCounts(searchCriteria, defaultExpression, siteId, parentSiteId, linkUrl));
 
