@@ -32,9 +32,9 @@ namespace ralmeVio.Data.Entities
 
             resultsQueryable = resultsQueryable.AddCustomOrder(customOrderString);
 
-            // The key holds the criteria, the default expression and the site, so searches that
-            // differ in any of these never share a cached count.
-            var searchCriteriaCachedKey = string.Format("SearchCriteria-{0}_DefaultExpression-{1}_SiteId{2}", searchCriteria.CacheKey(), defaultExpression, siteId);
+            // The key holds the admin search marker, the criteria, the default expression, the site
+            // and the parent site, so searches that differ in any of these never share a cached count.
+            var searchCriteriaCachedKey = string.Format("AdminSearch_SearchCriteria-{0}_DefaultExpression-{1}_SiteId{2}_ParentSiteId{3}", searchCriteria.CacheKey(), defaultExpression, siteId, parentSiteId);
             // The count is taken on the filtered, ordered query before paging, so it covers every
             // match and not just the current page.
             var allRecordsResults = GetAllRecordsCount(resultsQueryable, searchCriteriaCachedKey);
