@@ -66,8 +66,8 @@ namespace ralmeVio.Data.Entities
 
 						var query1Group = query1.GroupBy(l => l.MlsId);
 
-						// Each count is taken over query1 as a whole, so one identical row of
-						// totals is produced per MlsId group.
+						// Each count is taken over query1 as a whole, so a single row of
+						// totals is kept.
 						var snapShotByCity = query1Group.Select(cityListings =>
 					 new SnapshotByTownModel {
 						 PriceChangedCount = query1.Count(l => l.PriceChangedDate >= modifiedAfter),
@@ -76,7 +76,7 @@ namespace ralmeVio.Data.Entities
 						 RecentlySoldCount = query1.Count(l => l.ListingDatesStatusChangeDateTime >= modifiedAfter && l.Status == ListingStatus.Sold),
 						 UnderContractCount = query1.Count(l => l.ListingDatesStatusChangeDateTime >= modifiedAfter && l.Status == ListingStatus.UnderContract)
 					 }
-					).ToList();
+					).Take(1).ToList();
 
 
 						customDataSource = new CustomDataSource(snapShotByCity, snapShotByCity.Count());
