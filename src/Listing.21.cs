@@ -62,7 +62,7 @@ namespace ralmeVio.Data.Entities {
 						new XElement("MlsId", l.MlsId),
 						new XElement("MlsName", l.MlsName),
 						new XElement("ShortSale", l.ShortSale ? "Yes" : "No"),
-						(l.Medias.Any((lm) => lm.MediaType == MediaType.VirtualTour && lm.ShowOnline) ? new XElement("VirtualTourUrl", l.Medias?.FirstOrDefault((lm) => lm.MediaType == MediaType.VirtualTour && lm.ShowOnline)?.MediaUrl?.Replace("&", "&amp;")) : null),
+						(l.Medias.Any((lm) => lm.MediaType == MediaType.VirtualTour && lm.ShowOnline) ? new XElement("VirtualTourUrl", l.Medias?.FirstOrDefault((lm) => lm.MediaType == MediaType.VirtualTour && lm.ShowOnline)?.MediaUrl) : null),
 						l.DateListed.HasValue ? new XElement("DateListed", string.Format("{0:yyyy-MM-dd}", l.DateListed.Value)) : null,
 						l.DateSold.HasValue ? new XElement("DateSold", string.Format("{0:yyyy-MM-dd}", l.DateSold.Value)) : null
 					}),
