@@ -132,7 +132,7 @@ namespace ralmeVio.Data.Entities
         {
             // "580" is also the result for missing property data and for subtypes with no case.
             string result = "580";
-            if (l.Property != null && l.Property.PropertySubType != null)
+            if (l.Property != null && l.Property.PropertySubType != null && l.Property.PropertyType != null)
             {
                 // A Commercial property type gives "100" whatever its subtype.
                 if (l.Property.PropertyType.Name == "Commercial")
