@@ -42,7 +42,7 @@ namespace ralmeVio.Data.Entities
 			{
 				List<XElement> items = new List<XElement>();
 				// The address comes first and the MLS number last, e.g. "12 Main St | MLS# 1234".
-				String titleString = String.Format("{1} | MLS# {0}", l.ListingName, l.Property.Address.CompleteAddress);
+				String titleString = String.Format("{1} | MLS# {0}", l.ListingName, l.Property?.Address?.CompleteAddress);
 				items.Add(
 					new XElement(
 						"title",
