@@ -31,10 +31,10 @@ namespace ralmeVio.Data.Entities
                 if (l.Property != null && l.Property.Building != null && !string.IsNullOrEmpty(l.Property.Building.BuildingDesignStyle))
                     result.Add(new XElement("ArchitectureStyle", ZillowArchitecturalType(l.Property.Building.BuildingDesignStyle)));
 
-                if (l.Property.HasRoom("AtticFinished"))
+                if (l.Property != null && l.Property.HasRoom("AtticFinished"))
                     result.Add(new XElement("Attic", "Yes"));
 
-                if (l.Property.HasRoom("Basement"))
+                if (l.Property != null && l.Property.HasRoom("Basement"))
                     result.Add(new XElement("Basement", "Yes"));
 
                 if (l.Property != null && l.Property.Building != null && l.Property.Building.Utility != null && !string.IsNullOrEmpty(l.Property.Building.Utility.CoolingType))
