@@ -53,10 +53,10 @@ namespace ralmeVio.Data.Entities
 
 		private static XElement StreetEasyOpenHouse(Listing l)
 		{
-			var firstOpenHouse = l.ListingEvents.Select(le => le.Event).Where(e => e.Type.Equals(EventType.OpenHouse)).FirstOrDefault();
+			var firstOpenHouse = l.ListingEvents.Select(le => le.Event).Where(e => e.Type.Equals(EventType.OpenHouse) && e.StartDate.HasValue && e.StartDate.Value >= DateTime.Now).OrderBy(e => e.StartDate).FirstOrDefault();
 			if (firstOpenHouse != null && firstOpenHouse.StartDate.HasValue && firstOpenHouse.StartDate.Value >= DateTime.Now)
 			{
-				return new XElement("openHouse", new XAttribute("startsAt", firstOpenHouse.StartDate.Value.ToString("yyyy-MM-dd")), new XAttribute("endsAt", firstOpenHouse.EndDate.Value.ToString("yyyy-MM-dd")));
+				return new XElement("openHouse", new XAttribute("startsAt", firstOpenHouse.StartDate.Value.ToString("yyyy-MM-dd")), firstOpenHouse.EndDate.HasValue ? new XAttribute("endsAt", firstOpenHouse.EndDate.Value.ToString("yyyy-MM-dd")) : null);
 			}
 			return null;
 		}
