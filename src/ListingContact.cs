@@ -187,6 +187,14 @@ namespace ralmeVio.Data.Entities
                 {
                     this.SendPropertyChanging();
                     this._Person.Entity = value;
+                    if ((value != null))
+                    {
+                        this._AgentId = value.Id;
+                    }
+                    else
+                    {
+                        this._AgentId = default(Nullable<int>);
+                    }
                     this.SendPropertyChanged("Person");
                 }
             }
@@ -205,6 +213,14 @@ namespace ralmeVio.Data.Entities
                 {
                     this.SendPropertyChanging();
                     this._Contact.Entity = value;
+                    if ((value != null))
+                    {
+                        this._ContactId = value.Id;
+                    }
+                    else
+                    {
+                        this._ContactId = default(Nullable<int>);
+                    }
                     this.SendPropertyChanged("Contact");
                 }
             }
