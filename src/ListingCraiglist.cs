@@ -245,10 +245,13 @@ namespace ralmeVio.Data.Entities
             // SingleOrDefault throws on more than one.
             foreach (ListingPoc poc in MemberSite.SitePOCs(siteId))
                 if (poc.IsExclusive)
-                    return poc.Emails.Where(e => e.EmailType != EmailType.Personal).SingleOrDefault().EmailAddress;
-            // With no exclusive POC, the site is expected to have exactly one POC with one
-            // non-personal email.
-            return MemberSite.SitePOCs(siteId).SingleOrDefault().Emails.Where(e => e.EmailType != EmailType.Personal).SingleOrDefault().EmailAddress;
+                    return poc.Emails.Where(e => e.EmailType != EmailType.Personal).Select(e => e.EmailAddress).SingleOrDefault() ?? email;
+            // With no exclusive POC, the site is expected to have at most one POC with at most one
+            // non-personal email; when either is missing an empty string is returned.
+            ListingPoc sitePoc = MemberSite.SitePOCs(siteId).SingleOrDefault();
+            if (sitePoc == null)
+                return email;
+            return sitePoc.Emails.Where(e => e.EmailType != EmailType.Personal).Select(e => e.EmailAddress).SingleOrDefault() ?? email;
         }
 	}
 }
