@@ -38,7 +38,7 @@ namespace ralmeVio.Data.Entities
                     int weightResult = 100;
                     // A matching id with an unparsable weight does not stop the scan, so a later
                     // entry for the same agent can still supply the weight.
-                    if (int.TryParse(values[1], out weightResult))
+                    if (values.Length > 1 && int.TryParse(values[1], out weightResult))
                     {
                         return weightResult;
                     }
@@ -69,7 +69,7 @@ namespace ralmeVio.Data.Entities
                 if (int.TryParse(values[0], out agentCode) && agentCode == item.AgentId)
                 {
                     int weightResult = 100;
-                    if (int.TryParse(values[1], out weightResult))
+                    if (values.Length > 1 && int.TryParse(values[1], out weightResult))
                     {
                         return weightResult;
                     }
