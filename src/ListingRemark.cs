@@ -259,6 +259,7 @@ namespace ralmeVio.Data.Entities {
 					this.SendPropertyChanging();
 					// The Remark reference changes without an action-log entry.
 					this._Remark.Entity = value;
+					this._RemarkId = (value != null) ? value.Id : default(int);
 					this.SendPropertyChanged("Remark");
 				}
 			}
