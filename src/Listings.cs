@@ -48,7 +48,8 @@ namespace ralmeVio.Data.Entities
                     && lm.ShowOnline == true).FirstOrDefault().Media.MediaUrl),
                 new XElement("description", new XCData(f.FactoryContext.DefaultDescription(l.Id, CultureInfo.CurrentCulture.Name,
                  siteId) ?? "")),
-                new XElement("images", l.ListingMedias.Where(lm => lm.Media.MediaType == MediaType.Picture)
+                new XElement("images", l.ListingMedias.Where(lm => lm.Media.MediaType == MediaType.Picture
+                    && lm.ShowOnline == true)
                 .Select(m => new XElement("image", m.Media.MediaUrl)))
             )).ToList();
         }
