@@ -93,11 +93,13 @@ namespace ralmeVio.Data.Entities
 		{
             // Assigning MemberId in code also loads the matching Member and attaches it. That adds
             // this participant to the member's Participants and rewrites memberId from the loaded
-            // member's Id without re-entering the setter. With null no lookup is made. Rows read
-            // from the database fill the field through Storage, so loading does not run this
-            // lookup.
+            // member's Id without re-entering the setter. With null no lookup is made, and a member
+            // already attached is detached. Rows read from the database fill the field through
+            // Storage, so loading does not run this lookup.
             if (this.MemberId.HasValue)
                 this.Member = Entities.Member.GetByMemberId(this.MemberId.Value);
+            else if (this.member.HasLoadedOrAssignedValue && this.member.Entity != null)
+                this.Member = null;
             // The commit comes after the member is attached, so the entry is closed with the final
             // key in place.
             this.CommitActionLog(nameof(MemberId));
