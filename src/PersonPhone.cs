@@ -196,6 +196,7 @@ namespace ralmeVio.Data.Entities
                 {
                     this.SendPropertyChanging();
                     this.phone.Entity = value;
+                    this.PhoneId = (value != null) ? value.Id : default(int);
                     this.SendPropertyChanged("Phone");
                 }
             }
