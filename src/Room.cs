@@ -242,6 +242,10 @@ namespace ralmeVio.Data.Entities
 				// is logged.
 				if ((this._BuildingID != value))
 				{
+					if (this._Building.HasLoadedOrAssignedValue)
+					{
+						throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+					}
 					this.OnBuildingIDChanging(value);
 					this.SendPropertyChanging();
 					this._BuildingID = value;
