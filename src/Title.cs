@@ -312,8 +312,8 @@ namespace ralmeVio.Data.Entities {
         {
             List<Title> retVal;
             CacheUtil util = new CacheUtil();
-            // For siteId 12 the key is "ListralmeVio.Data.Entities.Title_12".
-            string key = string.Format("List{0}_{1}", typeof(Title).FullName, siteId);
+            // For siteId 12 and mlsId 5 the key is "ListralmeVio.Data.Entities.Title_12_5".
+            string key = string.Format("List{0}_{1}_{2}", typeof(Title).FullName, siteId, mlsId);
             retVal = util.GetFromCache<List<Title>>(key, () =>
             {
                 Factory factory = new Factory();
@@ -376,7 +376,7 @@ namespace ralmeVio.Data.Entities {
         {
             List<string> retVal;
             CacheUtil util = new CacheUtil();
-            string key = string.Format("ListNames{0}_{1}", typeof(Title).FullName, siteId);
+            string key = string.Format("ListNames{0}_{1}_{2}", typeof(Title).FullName, siteId, mlsId);
             retVal = util.GetFromCache<List<string>>(key, () =>
             {
                 Factory factory = new Factory();
