@@ -374,13 +374,13 @@ namespace ralmeVio.Data.Entities
                 .Take(pageSize)
                 .Cast<UserSiteSavedSearch>();
 
-            // ToList runs the query before wrapping it. Active.Value needs a non-null Active, so a
-            // row with a null in that column fails when read.
+            // ToList runs the query before wrapping it. A null in the Active column is read as
+            // false.
             return new CustomDataSource(userSiteSavedSearches.Select(m => new
             {
                 m.Id,
                 m.SearchName,
-                Active = m.Active.Value,
+                Active = m.Active ?? false,
                 m.SearchCriteria,
                 m.SearchDate
             }).ToList(), rowCount);
