@@ -813,7 +813,8 @@ namespace ralmeVio.Data.Entities
 		
 		/// <summary>
 		/// Column "Metering" holds the key of the associated Aux row. It is also the ThisKey of the
-		/// Metering association below, so it can be changed from either side.
+		/// Metering association below, so it can be changed from either side, but only through
+		/// Metering once that reference has been loaded or assigned.
 		/// </summary>
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Name="Metering", Storage="_meteringId", DbType="Int")]
 		public System.Nullable<int> MeteringId
@@ -826,6 +827,10 @@ namespace ralmeVio.Data.Entities
 			{
 				if ((this._meteringId != value))
 				{
+					if (this._metering.HasLoadedOrAssignedValue)
+					{
+						throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+					}
 					this.OnMeteringIdChanging(value);
 					this.SendPropertyChanging();
 					this._meteringId = value;
