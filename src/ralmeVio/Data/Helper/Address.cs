@@ -12,7 +12,7 @@ namespace ralmeVio.Data.Helper
         public static int UpdateAddress(int iAddressId, string sKey, string sGoogleUri, string sOutputType)
         {
             int result = 0;
-            SqlConnection connection = new SqlConnection(@"Data Source=dbserver.example\sql2008;Initial Catalog=syriVo_RETS;Persist Security Info=True;User ID=sa");
+            SqlConnection connection = new SqlConnection("context connection=true");
             try
             {
                 connection.Open();
