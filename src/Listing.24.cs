@@ -65,8 +65,8 @@ namespace ralmeVio.Data.Entities
                           siteId: siteId
 					);
 
-					// The counts below read query1 rather than the group, so every row holds the
-					// same totals across all listings.
+					// The counts below read query1 rather than the group, so every row would hold
+					// the same totals across all listings; only the first is kept.
 					var query1Group = query1.GroupBy(l => l.MlsId);
 
 					var snapShotByCity = query1Group.Select(cityListings =>
@@ -77,7 +77,7 @@ namespace ralmeVio.Data.Entities
 					 RecentlySoldCount = query1.Count(l => l.ListingDatesStatusChangeDateTime >= modifiedAfter && l.Status == ListingStatus.Sold),
 					 UnderContractCount = query1.Count(l => l.ListingDatesStatusChangeDateTime >= modifiedAfter && l.Status == ListingStatus.UnderContract)
 				 }
-				).ToList();
+				).Take(1).ToList();
 
 					customDataSource = new CustomDataSource(snapShotByCity, snapShotByCity.Count());
 				}

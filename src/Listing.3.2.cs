@@ -67,8 +67,8 @@ namespace ralmeVio.Data.Entities
         							    siteId: siteId
         							);
 
-        							// The group only sets the number of rows. The counts below are
-        							// over all of query1, so every row repeats the same totals.
+        							// The counts below are over all of query1, so every row would
+        							// repeat the same totals; only the first is kept.
         							var query1Group = query1.GroupBy(l => l.MlsId);
 
         							var snapShotByCity = query1Group.Select(cityListings =>
@@ -79,7 +79,7 @@ namespace ralmeVio.Data.Entities
         							 RecentlySoldCount = query1.Count(l => l.ListingDatesStatusChangeDateTime >= modifiedAfter && l.Status == ListingStatus.Sold),
         							 UnderContractCount = query1.Count(l => l.ListingDatesStatusChangeDateTime >= modifiedAfter && l.Status == ListingStatus.UnderContract)
         						 }
-        						).ToList();
+        						).Take(1).ToList();
 
 
         							customDataSource = new CustomDataSource(snapShotByCity, snapShotByCity.Count());
