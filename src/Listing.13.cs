@@ -34,9 +34,10 @@ namespace ralmeVio.Data.Entities
                 query = query.AddListingOrder(firstWebsiteListingsExpression, false, siteId);
             }
             query = query.AddCustomOrder(customOrderString);
-            // The key covers the criteria, default expression and site but not the ordering or
-            // page, so every page and sort order of the same search shares one cached total.
-            string _cachekey = string.Format("SearchCriteria-{0}_DefaultExpression-{1}_SiteId{2}", searchCriteria.CacheKey(), defaultExpression, siteId);
+            // The key covers the criteria, default expression, site and parent site but not the
+            // ordering or page, so every page and sort order of the same search shares one cached
+            // total.
+            string _cachekey = string.Format("SearchCriteria-{0}_DefaultExpression-{1}_SiteId{2}_ParentSiteId{3}", searchCriteria.CacheKey(), defaultExpression, siteId, parentSiteId);
             // The total is counted before paging, so it covers every match and not just this page.
             int TotalRecordsListing = GetAllRecordsCount(query, _cachekey);
 

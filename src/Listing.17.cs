@@ -26,7 +26,7 @@ namespace ralmeVio.Data.Entities
 		public static CustomDataSource ListInventoryStats(List<Criteria> searchCriteria, string defaultExpression,
 															List<OrderByStruct> orderBy, int siteId)
 		{
-			var cacheKey = "InventoryStats-DefaultExpression-" + defaultExpression;
+			var cacheKey = "InventoryStats-DefaultExpression-" + defaultExpression + "_SiteId-" + siteId;
 			var cacheUtil = new CacheUtil(StorageFile);
 			CustomDataSource customDataSource = null;
 

@@ -342,9 +342,9 @@ namespace ralmeVio.Data.Entities
         /// <returns></returns>
         public static int CountListingByCriteria(List<Criteria> searchCriteria, string defaultExpression, int siteId, int? parentSiteId = null)
         {
-            // The key holds the criteria, the default expression and the site id, and
-            // GetAllRecordsCount uses it to look up or store the count.
-            var cacheKey = $"SearchCriteria-{searchCriteria.CacheKey()}_DefaultExpression-{defaultExpression}_SiteId{siteId}";
+            // The key holds the criteria, the default expression, the site id and the parent site
+            // id, and GetAllRecordsCount uses it to look up or store the count.
+            var cacheKey = $"SearchCriteria-{searchCriteria.CacheKey()}_DefaultExpression-{defaultExpression}_SiteId{siteId}_ParentSiteId{parentSiteId}";
             var allRecords = IQueryableListing(searchCriteria, defaultExpression, null, siteId, true, parentSiteId);
             return GetAllRecordsCount(allRecords, cacheKey);
         }
