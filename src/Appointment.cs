@@ -416,9 +416,9 @@ namespace ralmeVio.Data.Entities
 
         public static int GetAppointmentsNbConfirmedToday(int? memberId, int siteId)
         {
-            // Only a StartDate of exactly midnight today matches, so a date stored with a time of
-            // day is not counted.
-            return GetAppointmentsConfirmed(memberId, siteId).Where(q => q.StartDate == DateTime.Now.Date).Count();
+            // The window runs from today's midnight up to tomorrow's midnight, so any time of day
+            // matches.
+            return GetAppointmentsConfirmed(memberId, siteId).Where(q => q.StartDate >= DateTime.Now.Date && q.StartDate < DateTime.Now.Date.AddDays(1)).Count();
         }
 
         public static int GetAppointmentsNbConfirmedNextDays(int? memberId, int siteId, int nbDays)
