@@ -181,7 +181,9 @@ namespace ralmeVio.Data.Tests
         [Fact]
         public void PocWeightAndAgentIdsReadTheListingsAgentList()
         {
-            var listing = new SearchResultsModel { ContactablePersonsWithRole = "12@@@5|34@@@x|34@@@80" };
+            var listing = new SearchResultsModel { ContactablePersonsWithRole = "12@@@5|34@@@x|9@@@|34@@@80" };
+            var noWeight = new ListingPoc { AgentId = 9 };
+            Assert.Equal(new[] { 100, 100 }, new[] { noWeight.PocWeight(listing), noWeight.PocWeight((object)listing) });
             Assert.Equal(80, new ListingPoc { AgentId = 34 }.PocWeight(listing));
             Assert.Equal(5, new ListingPoc { AgentId = 12 }.PocWeight((object)listing));
             Assert.Equal(100, new ListingPoc { AgentId = 7 }.PocWeight(listing));

@@ -136,9 +136,11 @@ namespace ralmeVio.Data.Tests
 
             EmailSignature.Delete(first.Id);
             Assert.Equal(new[] { second.Id }, EmailSignature.GetEmailSignatures(5, 1604).Select(s => s.Id));
+            Signature(null, true);
+            Assert.Equal(second.Id, EmailSignature.GetDefaultSignatureByMemberID(5, 1604).Id);
         }
 
-        static Appointment Appt(int memberId, int days, bool? scheduled)
+        static Appointment Appt(int memberId, double days, bool? scheduled)
         {
             var a = Factory.GetEntityOrNew<Appointment, int>(0);
             a.Subject = "visit"; a.SiteId = 1605; a.MemberId = memberId; a.StartDate = DateTime.Today.AddDays(days); a.IsScheduled = scheduled;
@@ -149,7 +151,7 @@ namespace ralmeVio.Data.Tests
         [Fact]
         public void AppointmentsAreCountedAsConfirmedPendingOrPast()
         {
-            Appt(8, 0, true);
+            var noon = Appt(8, 0.5, true);
             Appt(8, 3, true);
             var pending = Appt(8, 1, false);
             Appt(8, 2, null);
@@ -168,6 +170,7 @@ namespace ralmeVio.Data.Tests
             Assert.Equal(2, pendingPage.TotalCount);
             Assert.Equal(pending.Id, Rows<Appointment>(pendingPage.DataSource).Single().Id);
             Assert.Equal(3, Appointment.List(new List<Criteria> { new Criteria { Key = "AllNext7DaysScheduledAppointments" } }, null, 0, 10, null, 1605).TotalCount);
+            Assert.Equal(noon.Id, Rows<Appointment>(Appointment.List(new List<Criteria> { new Criteria { Key = "AllTodayScheduledAppointments" } }, null, 0, 10, 8, 1605).DataSource).Single().Id);
 
             Appointment.Delete(pending.Id);
             Assert.Equal(1, Appointment.GetAppointmentsNbPending(8, 1605));
@@ -213,7 +216,7 @@ namespace ralmeVio.Data.Tests
             return contact;
         }
 
-        static ContactNotification Notify(int contactId, bool active, DateTime? lastSent = null, int? userSiteSearch = null)
+        static ContactNotification Notify(int contactId, bool? active, DateTime? lastSent = null, int? userSiteSearch = null)
         {
             var search = new ContactSavedSearch { ContactId = contactId, SearchName = "s", Active = active, UserSiteSavedSearchId = userSiteSearch };
             ContactSavedSearch.Save(search);
@@ -227,13 +230,13 @@ namespace ralmeVio.Data.Tests
         {
             var memberSite = new MemberSite { MemberId = 8, SiteId = 1607, ShowOnAgentSoldTab = false, HasAgentSubsite = false };
             MemberSite.SaveMemberSiteForGenerator(memberSite);
-            var userSite = new UserSiteSavedSearch { UserSiteId = 3, SearchName = "u", Active = true };
+            var userSite = new UserSiteSavedSearch { UserSiteId = 3, SearchName = "u", Active = null };
             new Factory().FactoryContext.UserSiteSavedSearches.InsertOnSubmit(userSite);
             Factory.SubmitChanges();
             var agents = NewContact(1607, memberSite.Id);
             var other = NewContact(1607, null);
             var first = Notify(agents.Id, true, null, userSite.Id);
-            var inactive = Notify(agents.Id, false);
+            var inactive = Notify(agents.Id, null);
             var others = Notify(other.Id, true);
             Notify(NewContact(1608, memberSite.Id).Id, true);
 

@@ -98,6 +98,10 @@ namespace ralmeVio.Data.Tests
             Assert.Equal(1, count("ContactActivityType", (int)ContactActivityType.SaveSearch));
             Assert.Equal(2, count("ContactWithEmail", true));
             Assert.Equal(1, count("Contact.Email", "sue@"));
+            var sueCard = sue.Person.ContactablePerson.Single();
+            sueCard.PersonPhones.Add(new PersonPhone { Phone = new Phone { LocalNumber = "5550101" } });
+            sueCard.Save();
+            Assert.Equal(1, count("Contact.Phone", "555"));
             Assert.Equal(1, Contact.List(null, "(Contact.Email@Like@rob#arond#example)", null, 9, 10, 1519).TotalCount);
             Assert.Equal(1, Contact.List(null, "(MemberSiteId@Equal@" + memberSite.Id + ")", null, 9, 10, 1519).TotalCount);
         }

@@ -188,10 +188,15 @@ namespace ralmeVio.Data.Tests
         [Fact]
         public void StreetEasyFeed()
         {
-            TwoListings(1212);
+            var rental = TwoListings(1212)[1];
+            rental.ListingEvents.Add(new ListingEvent { Event = new Event { Type = EventType.OpenHouse, StartDate = DateTime.Today.AddDays(-3), EndDate = DateTime.Today.AddDays(-3) } });
+            rental.ListingEvents.Add(new ListingEvent { Event = new Event { Type = EventType.OpenHouse, StartDate = DateTime.Today.AddDays(2) } });
+            rental.Save(1212);
             var feed = Listing.StreetEasyFeed(null, 1212);
             Assert.Equal(new[] { "rental|Pending|pets", "sale|Active|" },
                 feed.Select(e => e.Element("type").Value + "|" + e.Element("status").Value + "|" + string.Join(",", e.Element("amenities").Elements().Select(a => a.Name.LocalName))).OrderBy(s => s));
+            var openHouse = Of(feed, e => e.Element("type").Value == "rental").Element("openHouse");
+            Assert.Equal(new[] { DateTime.Today.AddDays(2).ToString("yyyy-MM-dd"), null }, new[] { (string)openHouse.Attribute("startsAt"), (string)openHouse.Attribute("endsAt") });
         }
 
         [Fact]

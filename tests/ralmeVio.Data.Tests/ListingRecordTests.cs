@@ -35,7 +35,9 @@ namespace ralmeVio.Data.Tests
             Make(1100, "Beta", status: ListingStatus.Sold, changed: now.AddDays(-1));
             Make(1100, "Alpha", changed: now.AddDays(-2));
             Make(1100, "Alpha", changed: now.AddDays(-2));
-            Make(1100, "Alpha", changed: now.AddDays(-30));
+            var otherMls = Make(1100, "Alpha", changed: now.AddDays(-30));
+            otherMls.MlsId = 4;
+            otherMls.Save(1100);
 
             var byCity = (List<SnapshotByTownModel>)Listing.SnapshotByTown(null, Site(1100), "Alpha", 7, 1100).DataSource;
             Assert.Equal(new[] { "Alpha", "Beta" }, byCity.Select(r => r.City));
@@ -94,6 +96,7 @@ namespace ralmeVio.Data.Tests
 
             var page = Listing.AdminListSearchResults(null, Site(1104), canEdit, byPrice, 1, 2, 1104, false);
             Assert.Equal(3, page.TotalCount);
+            Assert.Equal(2, Listing.CountListingByCriteria(null, Site(1104), 1104));
             Assert.Equal(new[] { dear.Id }, ((List<AdminListSearchResultsModel>)page.DataSource).Select(r => r.Id));
             var rows = (List<AdminListSearchResultsModel>)Listing.AdminListSearchResults(null, Site(1104), canEdit, byPrice, 0, 3, 1104, true).DataSource;
             Assert.Equal(new[] { mid.Id, dear.Id, cheap.Id }, rows.Select(r => r.Id));

@@ -248,6 +248,7 @@ namespace ralmeVio.Data.Tests
 
             var towns = Listing.GroupByTown(null, site, "/towns", 1070).Cast<object>().Select(t => Prop(t, "City") + ":" + Prop(t, "Total") + ":" + Prop(t, "URL"));
             Assert.Equal(new[] { "Rye:2:/towns", "Harrison:1:/towns" }, towns);
+            Assert.Equal("/other", Prop(Listing.GroupByTown(null, site, "/other", 1070).Cast<object>().First(), "URL"));
             var summary = Listing.TownSummary("(Name@Like@r)", null, site, 1070).Cast<object>().Select(t => Prop(t, "Town") + ":" + Prop(t, "HowMany"));
             Assert.Equal(new[] { "Harrison:1", "Rye:2" }, summary);
             var media = Listing.GroupByMedia(null, site, "/media", 1070).Cast<object>().Select(m => Prop(m, "MediaType") + ":" + Prop(m, "TotalCount"));
