@@ -48,7 +48,7 @@ namespace ralmeVio.Data.Entities
                     }),
                     new XElement("virtualTour", l.ListingMedias.Where(lm => lm.Media.MediaType == MediaType.VirtualTour && lm.ShowOnline == true).FirstOrDefault().Media.MediaUrl),
                     new XElement("description", new XCData(factory.FactoryContext.DefaultDescription(l.Id, CultureInfo.CurrentCulture.Name, siteId) ?? "")),
-                    new XElement("images",  l.ListingMedias.Where(lm =>lm.Media.MediaType == MediaType.Picture).Select<ListingMedia, XElement>(m => new XElement("image", m.Media.MediaUrl)))
+                    new XElement("images",  l.ListingMedias.Where(lm =>lm.Media.MediaType == MediaType.Picture && lm.ShowOnline == true).Select<ListingMedia, XElement>(m => new XElement("image", m.Media.MediaUrl)))
                 })).ToList();
         }
     }
