@@ -10,7 +10,7 @@ using Xunit;
 namespace ralmeVio.Data.Tests
 {
     /// <summary>
-    /// Job 44: each RefreshStorageFile ends the cached results that depend on its file (sites 1610-1619).
+    /// Each RefreshStorageFile ends the cached results that depend on its file (sites 1610-1619).
     /// The tests work in the database folder, where the storage files of App.config and the
     /// "~/App_Data" path that MemberSite and DevelopmentSite use outside a web request are found.
     /// </summary>

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace ralmeVio.Data.Tests
 {
-    /// <summary>Jobs 39-43: saved searches, campaigns, auto-responders, signatures, appointments, categories (sites 1600-1699).</summary>
+    /// <summary>Saved searches, campaigns, auto-responders, signatures, appointments, categories (sites 1600-1699).</summary>
     public class CampaignTests : IClassFixture<StandInDatabase>
     {
         // A failed test leaves no pending changes to the next one.

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace ralmeVio.Data.Tests
 {
-    /// <summary>Jobs 32-38 of JOBS.md: contacts, their records, spam, activities, groups and saved listings (sites 1500-1599).</summary>
+    /// <summary>Contacts, their records, spam, activities, groups and saved listings (sites 1500-1599).</summary>
     public class ContactTests : IClassFixture<StandInDatabase>
     {
         public ContactTests()
@@ -51,7 +51,7 @@ namespace ralmeVio.Data.Tests
             return memberSite;
         }
 
-        // Job 32. The grids' rows carry fn ContactLastActivityType through Enum.GetName, which throws on the
+        // The grids' rows carry fn ContactLastActivityType through Enum.GetName, which throws on the
         // stand-in's NULL: their filters and counts are read from a page past the last row.
         [Fact]
         public void ListsKeepTheSiteContactsByFirstNameAndCountTheMatches()
@@ -122,7 +122,6 @@ namespace ralmeVio.Data.Tests
             Assert.Equal(new object[] { 9, 4, "eve", 2 }, criteria.Skip(2).Select(c => c.Value));
         }
 
-        // Job 33
         [Fact]
         public void SavedContactIsFoundByIdAndEmailAndAnUnknownEmailGivesANewOne()
         {
@@ -165,7 +164,6 @@ namespace ralmeVio.Data.Tests
             }
         }
 
-        // Job 34
         [Fact]
         public void ContactablePersonSavesItsLinksAndDeleteRemovesThemWithAnUnsharedPerson()
         {
@@ -227,7 +225,6 @@ namespace ralmeVio.Data.Tests
             Assert.Empty(Fresh(() => Email.GetCountByEmailAddres("ida@example.org")).Cast<Email>());
         }
 
-        // Job 35
         [Fact]
         public void ToggleSpamMarksTheContactWithARecordAndUnmarkingRemovesIt()
         {
@@ -275,7 +272,6 @@ namespace ralmeVio.Data.Tests
             Assert.Equal(1, Fresh(() => new Factory().FactoryContext.RegisteredByIps.Count(r => r.IP == "10.0.0.1")));
         }
 
-        // Job 36
         [Fact]
         public void ActivityListFiltersBySiteMemberSiteContactAndUploadSourceAndPages()
         {
@@ -336,7 +332,6 @@ namespace ralmeVio.Data.Tests
             Assert.Empty(Contact.GetContactsActivitiesSummary("all", "(MemberSiteId@Equal@1)", 1516));
         }
 
-        // Job 37
         [Fact]
         public void GroupsListPerMemberSiteWithTheirContactsAndLinksComeAndGo()
         {
@@ -375,7 +370,6 @@ namespace ralmeVio.Data.Tests
             Assert.Null(Fresh(() => ContactGroup.Get(siteWide.Id)));
         }
 
-        // Job 38
         [Fact]
         public void SavedListingsKeepOwnSavesApartFromAgentPicks()
         {

@@ -6,8 +6,8 @@ using Xunit;
 
 namespace ralmeVio.Data.Tests
 {
-    // Jobs 26-31 (towns and zips, property types, titles and designations, developments, edit-listing
-    // rules, offices and websites), on site ids 1400-1499.
+    // Towns and zips, property types, titles and designations, developments, edit-listing rules,
+    // offices and websites, on site ids 1400-1499.
     public class AuxDirectoryTests : IClassFixture<StandInDatabase>
     {
         static T Aux<T>(AuxType type, string name, int? siteId, Aux parent = null, int? mlsId = null, int? weight = null) where T : Aux, new()

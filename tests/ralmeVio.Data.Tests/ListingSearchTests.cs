@@ -9,7 +9,7 @@ using Xunit;
 namespace ralmeVio.Data.Tests
 {
     /// <summary>
-    /// Jobs 1-7 of JOBS.md: search results, map pins, mobile query, quick find, autocomplete, details
+    /// Search results, map pins, mobile query, quick find, autocomplete, details
     /// and counts. Each test keeps to its own site ids (Administration listings are seen by their own
     /// site only) so that the listings and cached counts of one test never reach another.
     /// </summary>
