@@ -1,4 +1,4 @@
-// Left out of the build (see README): the bodies that Listing.17.cs held for ListInventoryStats,
+// Left out of the build (see README): the bodies that Listing.StatsAndRss.cs held for ListInventoryStats,
 // ListRssFeed and SnapshotByTown, written for another data model (Create, InventoryStatsResults,
 // AsNoTracking, ExpressionBuilder, fields this schema lacks). Those jobs now run this version's
 // GetCityListingsInventoryStats, GetListingView and LatestSnapShotCountByCity. Also MemberSite's

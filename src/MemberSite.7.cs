@@ -1,6 +1,0 @@
-namespace ralmeVio.Data.Entities
-{
-    public partial class MemberSite
-    {
-    }
-}
