@@ -28,10 +28,10 @@ namespace ralmeVio.Data.Entities
             // Entries look like agentId@@@weight, separated by '|'. For example, "12@@@5|34@@@80"
             // gives 80 for AgentId 34 and 100 for AgentId 7. The first entry whose id matches and
             // whose weight parses wins. An empty string or no match gives 100.
-            var wazosekNumbers = stringNumbers.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
-            foreach (var wNumber in wazosekNumbers)
+            var weightEntries = stringNumbers.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
+            foreach (var weightEntry in weightEntries)
             {
-                var values = wNumber.Split(new string[] { "@@@" }, StringSplitOptions.RemoveEmptyEntries);
+                var values = weightEntry.Split(new string[] { "@@@" }, StringSplitOptions.RemoveEmptyEntries);
                 int agentCode = 0;
                 if (int.TryParse(values[0], out agentCode) && agentCode == item.AgentId)
                 {
@@ -61,10 +61,10 @@ namespace ralmeVio.Data.Entities
             {
                 return 100;
             }
-            var wazosekNumbers = stringNumbers.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
-            foreach (var wNumber in wazosekNumbers)
+            var weightEntries = stringNumbers.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
+            foreach (var weightEntry in weightEntries)
             {
-                var values = wNumber.Split(new string[] { "@@@" }, StringSplitOptions.RemoveEmptyEntries);
+                var values = weightEntry.Split(new string[] { "@@@" }, StringSplitOptions.RemoveEmptyEntries);
                 int agentCode = 0;
                 if (int.TryParse(values[0], out agentCode) && agentCode == item.AgentId)
                 {
