@@ -57,7 +57,7 @@ namespace ralmeVio.Data.Entities
                 Listing = l,
                 CanEdit = editCondition.Where(c => c.Id == l.Id).Any(),
                 CanView = viewCondition.Where(c => c.Id == l.Id).Any(),
-                PostedToPingFM = factory.FactoryContext.PostedToSocialNetworks.Any(ptsn => ptsn.ListingId == l.Id && ptsn.SocialNetwork == 0),
+                PostedToPingFM = factory.FactoryContext.PostedToSocialNetworks.Any(ptsn => ptsn.ListingId == l.Id && ptsn.SocialNetwork == SocialNetworks.PingFM),
                 ListingListingSource = l.ListingSource,
                 DefaultListingMedia = l.ListingComputed.DefaultListingMediaUrl.Replace("http://photos.mlsli.com/", ConfigurationManager.AppSettings["FilesUrlBase"]).Replace("http://mls.sibor.com/", ConfigurationManager.AppSettings["FilesUrlBase"]).Replace("http://ygl-photos.s3.amazonaws.com/", ConfigurationManager.AppSettings["FilesUrlBase"] + "ygl-photos/"),
                 DefaultListingMediaImage = l.ListingComputed.DefaultListingMedia,

@@ -90,8 +90,8 @@ namespace ralmeVio.Data.Entities
                 ListingOfficeId = l.ListingOfficeId ?? 0,
                 BrsRltr = l.BrsRltr ?? l.Office.OfficeName,
                 BrsRltrContact = l.BrsRltrContact,
-                //ListingComputed.ListingPricingListPrice set when Status == 2 (Closed) are from Listing.ListingPricingClosePrice 
-                ListingPricingListPrice = (int)l.Status == 2
+                //ListingComputed.ListingPricingListPrice set when Status == Sold are from Listing.ListingPricingClosePrice 
+                ListingPricingListPrice = l.Status == ListingStatus.Sold
                     ? l.ListingPricingClosePrice ?? l.ListingPricingListPrice ??
                         l.ListingPricingListPricePerUnit
                     : l.ListingPricingListPrice ?? l.ListingPricingListPricePerUnit,
