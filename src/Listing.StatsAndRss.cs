@@ -28,10 +28,7 @@ namespace ralmeVio.Data.Entities
 		{
 			var cacheKey = "InventoryStats-DefaultExpression-" + defaultExpression + "_SiteId-" + siteId;
 			var cacheUtil = new CacheUtil(StorageFile);
-			CustomDataSource customDataSource = null;
-
-			customDataSource = cacheUtil.GetFromCache<CustomDataSource>(cacheKey, () => GetCityListingsInventoryStats(searchCriteria, defaultExpression, orderBy, siteId));
-			return customDataSource;
+			return cacheUtil.GetFromCache<CustomDataSource>(cacheKey, () => GetCityListingsInventoryStats(searchCriteria, defaultExpression, orderBy, siteId));
 		}
 
 		/// <summary>
@@ -49,9 +46,7 @@ namespace ralmeVio.Data.Entities
 
 			var cacheKey = string.Format("RssFeed-DefaultExpression-{0}-SiteId-{1}-Period-{2}", defaultExpression, siteId, rssLookbackPeriod);
 			var cacheUtil = new CacheUtil(StorageFile);
-			CustomDataSource customDataSource = null;
-			customDataSource = cacheUtil.GetFromCache<CustomDataSource>(cacheKey, () => GetListingView(searchCriteria, defaultExpression, orderBy, siteId, firstWebsiteListingsExpression, rssLookbackPeriod, cacheKey, websiteListings));
-			return customDataSource;
+			return cacheUtil.GetFromCache<CustomDataSource>(cacheKey, () => GetListingView(searchCriteria, defaultExpression, orderBy, siteId, firstWebsiteListingsExpression, rssLookbackPeriod, cacheKey, websiteListings));
 
 
 		}
@@ -107,9 +102,7 @@ namespace ralmeVio.Data.Entities
 			var cacheKey = string.Format("MarketSnapshot-Towns-{0}-SiteId-{1}-Period-{2}", (town ?? string.Empty).Replace(" ", "_"), siteId, daysToLookBehind);
 			var cacheUtil = new CacheUtil(StorageFile);
 
-			CustomDataSource customDataSource = null;
-			customDataSource = cacheUtil.GetFromCache<CustomDataSource>(cacheKey, () => LatestSnapShotCountByCity(defaultCriteria, searchExpression, town, daysToLookBehind, siteId));
-			return customDataSource;
+			return cacheUtil.GetFromCache<CustomDataSource>(cacheKey, () => LatestSnapShotCountByCity(defaultCriteria, searchExpression, town, daysToLookBehind, siteId));
 		}
 
 		/// <summary>

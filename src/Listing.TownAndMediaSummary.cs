@@ -33,11 +33,8 @@ namespace ralmeVio.Data.Entities
             string cacheKey = $@"SearchCriteria-TownSummary-{searchCriteria.CacheKey()}_DefaultExpression-{defaultExpression}_Town-{towncriteria}_Site-{siteId}_ParentSite-{parentSiteId}";
             CacheUtil cu = new CacheUtil(StorageFile);
 
-            IList dataSource = null; // Initialize to null
-            // DoTownSummary runs only on a cache miss for this key.
-            dataSource = cu.GetFromCache<IList>(cacheKey, () => new TownCountsScope { towncriteria = towncriteria, searchCriteria = searchCriteria, defaultExpression = defaultExpression, siteId = siteId, parentSiteId = parentSiteId }.GetTownCounts());
-
-            return dataSource;
+            // GetTownCounts runs only on a cache miss for this key.
+            return cu.GetFromCache<IList>(cacheKey, () => new TownCountsScope { towncriteria = towncriteria, searchCriteria = searchCriteria, defaultExpression = defaultExpression, siteId = siteId, parentSiteId = parentSiteId }.GetTownCounts());
         }
         #endregion
         #region GroupByMedia
