@@ -560,8 +560,8 @@ namespace ralmeVio.Data
         ElementarySchool = (sbyte)AuxType.ElementarySchool,
         HighSchool = (sbyte)AuxType.HighSchool,
         /// <summary>
-        /// 44 is the current value of AuxType.JrHighSchool; written as a literal, it does not
-        /// follow that member if AuxType is renumbered.
+        /// 44 is a literal and not AuxType.JrHighSchool, which is 52; in AuxType, 44 is
+        /// TypeOwnership. School rows keep 44 for a junior high.
         /// </summary>
         JuniorHigh = 44,
     }
