@@ -187,7 +187,6 @@ namespace ralmeVio.Data.Entities {
       /// <param name="orderBy">Order structures in order of required ordering</param>
       public static IQueryable<T> AddContactOrder<T>(this IQueryable<T> queryable, List<OrderByStruct> orderBy) where T : Contact {
          var q = queryable;
-         var ordered = false;
          if (orderBy != null) {
             foreach (var order in orderBy) {
                var add = false;
@@ -201,10 +200,10 @@ namespace ralmeVio.Data.Entities {
                            // an ascending sort. The descending branch uses "aaaaaa" to keep them
                            // last as well. The key is the first email found, with no ordering
                            // among a contact's emails.
-                           q = OrderByKey(q, c => c.Person.ContactablePerson.SelectMany(cp => cp.PersonEmails).Select(pe => pe.Email.EmailAddres).FirstOrDefault() ?? "zzzzzz", false, ordered);
+                           q = q.OrderByKey(c => c.Person.ContactablePerson.SelectMany(cp => cp.PersonEmails).Select(pe => pe.Email.EmailAddres).FirstOrDefault() ?? "zzzzzz", false);
                         }
                         else {
-                           q = OrderByKey(q, c => c.Person.ContactablePerson.SelectMany(cp => cp.PersonEmails).Select(pe => pe.Email.EmailAddres).FirstOrDefault() ?? "aaaaaa", true, ordered);
+                           q = q.OrderByKey(c => c.Person.ContactablePerson.SelectMany(cp => cp.PersonEmails).Select(pe => pe.Email.EmailAddres).FirstOrDefault() ?? "aaaaaa", true);
                         }
                         add = true;
                      }
@@ -216,10 +215,10 @@ namespace ralmeVio.Data.Entities {
                         if (order.Direction.Equals(OrderDirection.ASC)) {
                            // Null and empty names are treated alike and pushed to the end by the
                            // sentinel string.
-                           q = OrderByKey(q, c => ((c.Person.FirstName ?? "") == "" ? "zzzzzz" : c.Person.FirstName), false, ordered);
+                           q = q.OrderByKey(c => ((c.Person.FirstName ?? "") == "" ? "zzzzzz" : c.Person.FirstName), false);
                         }
                         else {
-                           q = OrderByKey(q, c => ((c.Person.FirstName ?? "") == "" ? "aaaaaaa" : c.Person.FirstName), true, ordered);
+                           q = q.OrderByKey(c => ((c.Person.FirstName ?? "") == "" ? "aaaaaaa" : c.Person.FirstName), true);
                         }
                         add = true;
                      }
@@ -229,10 +228,10 @@ namespace ralmeVio.Data.Entities {
                   if (order.FieldName.Equals("LastName")) {
                      if (!add) {
                         if (order.Direction.Equals(OrderDirection.ASC)) {
-                           q = OrderByKey(q, c => ((c.Person.LastName ?? "") == "" ? "zzzzzz" : c.Person.LastName), false, ordered);
+                           q = q.OrderByKey(c => ((c.Person.LastName ?? "") == "" ? "zzzzzz" : c.Person.LastName), false);
                         }
                         else {
-                           q = OrderByKey(q, c => ((c.Person.LastName ?? "") == "" ? "aaaaaaa" : c.Person.LastName), true, ordered);
+                           q = q.OrderByKey(c => ((c.Person.LastName ?? "") == "" ? "aaaaaaa" : c.Person.LastName), true);
                         }
                         add = true;
                      }
@@ -244,10 +243,10 @@ namespace ralmeVio.Data.Entities {
                         if (order.Direction.Equals(OrderDirection.ASC)) {
                            // The key is "First Last" of the managing member. Contacts without a
                            // MemberSiteId sort last.
-                           q = OrderByKey(q, c => (!c.MemberSiteId.HasValue ? "zzzzzz" : (c.MemberSite.Member.Person.FirstName ?? "") + " " + (c.MemberSite.Member.Person.LastName ?? "")), false, ordered);
+                           q = q.OrderByKey(c => (!c.MemberSiteId.HasValue ? "zzzzzz" : (c.MemberSite.Member.Person.FirstName ?? "") + " " + (c.MemberSite.Member.Person.LastName ?? "")), false);
                         }
                         else {
-                           q = OrderByKey(q, c => (!c.MemberSiteId.HasValue ? "aaaaaaa" : (c.MemberSite.Member.Person.FirstName ?? "") + " " + (c.MemberSite.Member.Person.LastName ?? "")), true, ordered);
+                           q = q.OrderByKey(c => (!c.MemberSiteId.HasValue ? "aaaaaaa" : (c.MemberSite.Member.Person.FirstName ?? "") + " " + (c.MemberSite.Member.Person.LastName ?? "")), true);
                         }
                         add = true;
                      }
@@ -259,10 +258,10 @@ namespace ralmeVio.Data.Entities {
                         if (order.Direction.Equals(OrderDirection.ASC)) {
                            // The key is the name of the lowest ActivityType among the contact's
                            // activities. Contacts with no activities sort last.
-                           q = OrderByKey(q, c => c.ContactActivities.OrderBy(ca => ca.ActivityType).Select(ca => ca.ActivityType.ToString()).FirstOrDefault() ?? "zzzzzz", false, ordered);
+                           q = q.OrderByKey(c => c.ContactActivities.OrderBy(ca => ca.ActivityType).Select(ca => ca.ActivityType.ToString()).FirstOrDefault() ?? "zzzzzz", false);
                         }
                         else {
-                           q = OrderByKey(q, c => c.ContactActivities.OrderBy(ca => ca.ActivityType).Select(ca => ca.ActivityType.ToString()).FirstOrDefault() ?? "aaaaaa", true, ordered);
+                           q = q.OrderByKey(c => c.ContactActivities.OrderBy(ca => ca.ActivityType).Select(ca => ca.ActivityType.ToString()).FirstOrDefault() ?? "aaaaaa", true);
                         }
                         add = true;
                      }
@@ -273,18 +272,9 @@ namespace ralmeVio.Data.Entities {
                   // AddOrder.
                   q = q.AddOrder(order);
                }
-               ordered |= !string.IsNullOrEmpty(order.FieldName);
             }
          }
          return q;
-      }
-
-      private static IQueryable<T> OrderByKey<T>(IQueryable<T> q, Expression<System.Func<T, string>> key, bool descending, bool thenBy) {
-         if (thenBy) {
-            var oq = (IOrderedQueryable<T>)q;
-            return descending ? oq.ThenByDescending(key) : oq.ThenBy(key);
-         }
-         return descending ? q.OrderByDescending(key) : q.OrderBy(key);
       }
    }
 }

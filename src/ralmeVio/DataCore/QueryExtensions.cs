@@ -153,18 +153,28 @@ namespace ralmeVio.DataCore
             return queryable;
         }
 
-        /// <summary>ThenBy on a query that ends in an order, else OrderBy.</summary>
         static IQueryable<T> Order<T>(this IQueryable<T> queryable, OrderByStruct order, bool keepValue)
         {
             if (string.IsNullOrEmpty(order.FieldName))
                 return queryable;
             var pe = Expression.Parameter(typeof(T), "p");
             var key = Member(pe, keepValue ? order.FieldName : CriteriaDictionary.GetCriteriaStruct(order.FieldName).DBObject ?? order.FieldName);
+            return queryable.OrderByKey(Expression.Lambda(key, pe), order.Direction == OrderDirection.Descending);
+        }
+
+        public static IQueryable<T> OrderByKey<T, TKey>(this IQueryable<T> queryable, Expression<Func<T, TKey>> key, bool descending)
+        {
+            return queryable.OrderByKey((LambdaExpression)key, descending);
+        }
+
+        /// <summary>ThenBy on a query that ends in an order, else OrderBy.</summary>
+        static IQueryable<T> OrderByKey<T>(this IQueryable<T> queryable, LambdaExpression key, bool descending)
+        {
             var last = queryable.Expression as MethodCallExpression;
             var ordered = last != null && last.Method.DeclaringType == typeof(Queryable) && (last.Method.Name.StartsWith("OrderBy") || last.Method.Name.StartsWith("ThenBy"));
-            var method = (ordered ? "ThenBy" : "OrderBy") + (order.Direction == OrderDirection.Descending ? "Descending" : "");
-            return queryable.Provider.CreateQuery<T>(Expression.Call(typeof(Queryable), method, new[] { typeof(T), key.Type },
-                queryable.Expression, Expression.Quote(Expression.Lambda(key, pe))));
+            var method = (ordered ? "ThenBy" : "OrderBy") + (descending ? "Descending" : "");
+            return queryable.Provider.CreateQuery<T>(Expression.Call(typeof(Queryable), method, new[] { typeof(T), key.ReturnType },
+                queryable.Expression, Expression.Quote(key)));
         }
 
         public static Expression<Func<T, bool>> AndAlso<T>(this Expression<Func<T, bool>> left, Expression<Func<T, bool>> right)
