@@ -344,7 +344,7 @@ namespace ralmeVio.Data.Entities
         {
             // The key holds the criteria, the default expression, the site id and the parent site
             // id, and GetAllRecordsCount uses it to look up or store the count.
-            var cacheKey = $"SearchCriteria-{searchCriteria.CacheKey()}_DefaultExpression-{defaultExpression}_SiteId{siteId}_ParentSiteId{parentSiteId}";
+            var cacheKey = SearchCountCacheKey(searchCriteria, defaultExpression, siteId, parentSiteId);
             var allRecords = IQueryableListing(searchCriteria, defaultExpression, null, siteId, true, parentSiteId);
             return GetAllRecordsCount(allRecords, cacheKey);
         }

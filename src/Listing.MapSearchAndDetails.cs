@@ -60,9 +60,8 @@ namespace ralmeVio.Data.Entities
                 // page. It does not change the count.
                 results = results.AddListingOrder(firstWebsiteListingsExpression, false, siteId);
             }
-            // The count is cached per criteria, default expression, site and parent site. For
-            // siteId 12 and no parent site the key ends in "_SiteId12_ParentSiteId".
-            var cacheKey = String.Format("SearchCriteria-{0}_DefaultExpression-{1}_SiteId{2}_ParentSiteId{3}", searchCriteria.CacheKey(), defaultExpression, siteId, parentSiteId);
+            // The count is cached per criteria, default expression, site and parent site.
+            var cacheKey = SearchCountCacheKey(searchCriteria, defaultExpression, siteId, parentSiteId);
             // The count is taken on the full query so the pager knows the total across all pages,
             // not just this one.
             var allRecords = GetAllRecordsCount(results, cacheKey);

@@ -22,6 +22,16 @@ namespace ralmeVio.Data.Entities
         ///<summary>
 
         #region SearchResults
+        /// <summary>
+        /// The cache key of a search's total, shared by the search, map and count jobs, whose
+        /// queries filter alike. For siteId 12 and no parent site it ends in
+        /// "_SiteId12_ParentSiteId".
+        /// </summary>
+        private static string SearchCountCacheKey(List<Criteria> searchCriteria, string defaultExpression, int siteId, int? parentSiteId)
+        {
+            return string.Format("SearchCriteria-{0}_DefaultExpression-{1}_SiteId{2}_ParentSiteId{3}", searchCriteria.CacheKey(), defaultExpression, siteId, parentSiteId);
+        }
+
         public static CustomDataSource ListSearchResults(List<Criteria> searchCriteria, string defaultExpression, List<OrderByStruct> orderBy, int currentPage, int pageSize, int siteId, string firstWebsiteListingsExpression, string websiteListings, bool showAddressForListings, bool showAddressForBRSListings, string openHousesToShow, string customOrderString, int customAgentPOC, int? parentSiteId = null)
         {
             var f = new Factory();
@@ -37,7 +47,7 @@ namespace ralmeVio.Data.Entities
             // The key covers the criteria, default expression, site and parent site but not the
             // ordering or page, so every page and sort order of the same search shares one cached
             // total.
-            string _cachekey = string.Format("SearchCriteria-{0}_DefaultExpression-{1}_SiteId{2}_ParentSiteId{3}", searchCriteria.CacheKey(), defaultExpression, siteId, parentSiteId);
+            string _cachekey = SearchCountCacheKey(searchCriteria, defaultExpression, siteId, parentSiteId);
             // The total is counted before paging, so it covers every match and not just this page.
             int TotalRecordsListing = GetAllRecordsCount(query, _cachekey);
 
