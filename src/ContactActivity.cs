@@ -37,7 +37,7 @@ namespace ralmeVio.Data.Entities
 		
 		private string _EmailSentTo;
 		
-		private ActivityStatus _Status;
+		private System.Nullable<ActivityStatus> _Status = ActivityStatus.New;
 		
 		private string _IP;
 		
@@ -218,7 +218,7 @@ namespace ralmeVio.Data.Entities
 		}
 		
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Status", DbType="Int", CanBeNull=true)]
-		public ActivityStatus Status
+		public System.Nullable<ActivityStatus> Status
 		{
 			get
 			{

@@ -51,7 +51,7 @@ namespace ralmeVio.Data.Entities
 
 		private System.Nullable<decimal> _AnimalPolicyPetAdditionalFee;
 
-		private CurrencyPeriod _AnimalPolicyPetAdditionalFeeCurrencyPeriod;
+		private System.Nullable<CurrencyPeriod> _AnimalPolicyPetAdditionalFeeCurrencyPeriod;
 
 		private System.Nullable<double> _GeographicDataLatitude;
 
@@ -296,7 +296,7 @@ namespace ralmeVio.Data.Entities
     {
         CommitActionLog("AnimalPolicyPetAdditionalFee");
     }
-    private void OnAnimalPolicyPetAdditionalFeeCurrencyPeriodChanging(CurrencyPeriod value)
+    private void OnAnimalPolicyPetAdditionalFeeCurrencyPeriodChanging(System.Nullable<CurrencyPeriod> value)
     {
         AddActionLog("AnimalPolicyPetAdditionalFeeCurrencyPeriod", AnimalPolicyPetAdditionalFeeCurrencyPeriod, value, ralmeVio.Log.ActionType.Update);
     }
@@ -971,10 +971,10 @@ namespace ralmeVio.Data.Entities
 		}
 		
 		/// <summary>
-		/// The enum is stored as its underlying int value.
+		/// The enum is stored as its underlying int value; null when no period is set.
 		/// </summary>
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Name="AP_PAF_CurrencyPeriod", Storage="_AnimalPolicyPetAdditionalFeeCurrencyPeriod", DbType="Int", CanBeNull = true)]
-		public CurrencyPeriod AnimalPolicyPetAdditionalFeeCurrencyPeriod
+		public System.Nullable<CurrencyPeriod> AnimalPolicyPetAdditionalFeeCurrencyPeriod
 		{
 			get
 			{

@@ -291,6 +291,9 @@ namespace ralmeVio.Data.Tests
             Assert.Equal(2, ContactActivity.List(null, null, null, 0, 10, 1514, 0, 0, "3").TotalCount);
             Assert.Equal(2, ContactActivity.List(null, null, null, 0, 10, kim.Id).TotalCount);
             Assert.Equal(2, ContactActivity.Count(kim.Id, null));
+            // a stored activity with no status
+            new Factory().FactoryContext.ExecuteCommand("UPDATE dbo.ContactActivities SET Status = NULL WHERE ContactActivityID = {0}", leeActivity.Id);
+            Assert.Null(Fresh(() => ((ContactActivity)Rows(ContactActivity.List(null, null, null, 0, 10, lee.Id)).Single()).Status));
 
             ContactActivity.Delete(leeActivity.Id);
             Assert.Equal(0, Fresh(() => ContactActivity.Count(lee.Id, null)));

@@ -135,6 +135,8 @@ namespace ralmeVio.Data.Tests
             Assert.NotEqual(0, listing.Id);
             Assert.Equal(listing.Id.ToString(), listing.ListingName);
             int propertyId = listing.PropertyId;
+            // a property row with no pet fee period
+            new Factory().FactoryContext.ExecuteCommand("UPDATE dbo.Properties SET AP_PAF_CurrencyPeriod = NULL WHERE PropertyID = {0}", propertyId);
             new Factory().Dispose();
 
             var loaded = Listing.GetByListingId(listing.Id);
