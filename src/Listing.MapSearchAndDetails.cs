@@ -166,8 +166,7 @@ namespace ralmeVio.Data.Entities
                                                                       string openHousesToShow,
                                                                       int? parentSiteId = null)
         {
-            // Forwards with both address flags false, websiteListings for the open houses
-            // argument, and an empty custom order.
+            // Forwards every argument with an empty custom order.
             return ListDetails(searchCriteria,
                                 defaultExpression,
                                 orderBy,
@@ -176,9 +175,9 @@ namespace ralmeVio.Data.Entities
                                 siteId,
                                 firstWebsiteListingsExpression,
                                 websiteListings,
-                                false,
-                                false,
-                                websiteListings,
+                                showAddressForListings,
+                                showAddressForBRSListings,
+                                openHousesToShow,
                                 string.Empty,
                                 parentSiteId);
         }

@@ -97,6 +97,10 @@ namespace ralmeVio.Data.Tests
             Assert.True(mls.PriceReduction);
             Assert.False(own.PriceReduction);
             Assert.Equal("|7|", mls.ContactablePersons);
+            var details = (List<SearchResultsModel>)Listing.ListDetails(null, null, null, 0, 10, 1003, "(ListingName@Equal@zed)",
+                "(ListingName@Equal@own)", true, false, "(ListingName@Equal@mls)").DataSource;
+            Assert.Equal("1 Own St, Rye", details.Single(r => r.ListingListingName == "own").ListingPropertyAddress);
+            Assert.True(details.Single(r => r.ListingListingName == "mls").ShowOpenHouses);
         }
 
         [Fact]
