@@ -4,6 +4,7 @@ using System.Data.Linq;
 using System.Data.Linq.Mapping;
 using System.Linq;
 using System.Linq.Expressions;
+using System.Text.RegularExpressions;
 using System.Web;
 using ralmeVio.DataCore;
 
@@ -108,15 +109,16 @@ namespace ralmeVio.Data.Entities
             // only when there is no listing member.
             if (l.ListingMember != null)
             {
-                // An empty result means the member's office is not in offices.
-                if (offices.Contains(l.ListingMember.OfficeId.Value.ToString()))
+                // An empty result means the member's office is not in offices. A whole id must
+                // match, so office 1 is not found in "12".
+                if (Regex.IsMatch(offices, @"(?<!\d)" + l.ListingMember.OfficeId.Value + @"(?!\d)"))
                 {
                     result = l.ListingMemberId.Value.ToString();
                 }
             }
             else if (l.CoListingMember != null)
             {
-                if (offices.Contains(l.CoListingMember.OfficeId.Value.ToString()))
+                if (Regex.IsMatch(offices, @"(?<!\d)" + l.CoListingMember.OfficeId.Value + @"(?!\d)"))
                 {
                     result = l.CoListingMemberId.Value.ToString();
                 }

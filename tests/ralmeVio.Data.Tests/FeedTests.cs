@@ -260,6 +260,9 @@ namespace ralmeVio.Data.Tests
             // The open-house fields rest on the data context's OpenHouse functions, NULL on the stand-in.
             Assert.Equal(new[] { "100|" + listings[0].ListingMemberId + "|540|9999|2024-05-01||", "240||400|9999|||" },
                 rows.Select(r => string.Join("|", new[] { "status", "agent_id", "prop_type", "style", "list_date", "open_house_start", "open_house_time" }.Select(n => Field(r, n)))).OrderBy(s => s));
+            // another office whose id holds the agent's office id
+            var other = ((System.Collections.IEnumerable)Listing.NYState_ListingsFeed(null, 1217, "9" + listings[0].ListingMember.OfficeId, "yyyy-MM-dd")).Cast<object>();
+            Assert.All(other, r => Assert.Equal("", Field(r, "agent_id")));
         }
     }
 }
