@@ -29,7 +29,7 @@ namespace ralmeVio.Data.Entities
 					// price: a sale at 95,000 against 100,000 gives 95. DaysOnMarket for an active
 					// listing counts days from the contract date to DateTime.Now at query time,
 					// and cached results keep that count. Other listings count up to
-					// StatusContractualSearchDate.
+					// StatusContractualSearchDate, or give 0 when it is not set.
 					var getQueryable = queryable.Where(x => x.SiteId == siteId).Select(item => new InventoryStatsResults
 					{
 
@@ -82,7 +82,7 @@ namespace ralmeVio.Data.Entities
 							 Year = r.Year,
 						 }).OrderByDescending(p => p.StatisticsType).ThenBy(p => p.Year).ThenBy(p => p.Month).ToList()
 						),
-						DaysOnMarket = item.Status == "Active" ? (DateTime.Now - item.ListingContractDate).Value.Days : (item.Status == "OffMarket" || item.StatusContractualSearchDate != null ? (item.StatusContractualSearchDate - item.ListingContractDate).Value.Days : 0),
+						DaysOnMarket = item.Status == "Active" ? (DateTime.Now - item.ListingContractDate).Value.Days : (item.Status == "OffMarket" || item.StatusContractualSearchDate != null ? (item.StatusContractualSearchDate - item.ListingContractDate).GetValueOrDefault().Days : 0),
 					});
 
 					// Criteria are applied as a Dynamic LINQ string against the projected
@@ -283,7 +283,7 @@ namespace ralmeVio.Data.Entities
 							 Year = r.Year,
 						 }).OrderByDescending(p => p.StatisticsType).ThenBy(p => p.Year).ThenBy(p => p.Month).ToList()
 						),
-							DaysOnMarket = item.Status == "Active" ? (DateTime.Now - item.ListingContractDate).Value.Days : (item.Status == "OffMarket" || item.StatusContractualSearchDate != null ? (item.StatusContractualSearchDate - item.ListingContractDate).Value.Days : 0),
+							DaysOnMarket = item.Status == "Active" ? (DateTime.Now - item.ListingContractDate).Value.Days : (item.Status == "OffMarket" || item.StatusContractualSearchDate != null ? (item.StatusContractualSearchDate - item.ListingContractDate).GetValueOrDefault().Days : 0),
 						}).AsQueryable<InventoryStatsResults>();
 					}
 					else
@@ -346,7 +346,7 @@ namespace ralmeVio.Data.Entities
 							 Year = r.Year,
 						 }).OrderByDescending(p => p.StatisticsType).ThenBy(p => p.Year).ThenBy(p => p.Month).ToList()
 						),
-							DaysOnMarket = item.Status == "Active" ? (DateTime.Now - item.ListingContractDate).Value.Days : (item.Status == "OffMarket" || item.StatusContractualSearchDate != null ? (item.StatusContractualSearchDate - item.ListingContractDate).Value.Days : 0)
+							DaysOnMarket = item.Status == "Active" ? (DateTime.Now - item.ListingContractDate).Value.Days : (item.Status == "OffMarket" || item.StatusContractualSearchDate != null ? (item.StatusContractualSearchDate - item.ListingContractDate).GetValueOrDefault().Days : 0)
 						}).AsQueryable<InventoryStatsResults>();
 					}
 
